@@ -327,7 +327,7 @@ namespace evrilix.ListLabel11
 
 		[DllImport("cmll11.DLL", EntryPoint = "_LlExprEvaluateVar@12", ExactSpelling = true)]
 		[SuppressUnmanagedCodeSecurity]
-		private static extern int _LlExprEvaluateVar(int hLlJob, int lpExpr, ref object pVar);
+		private static extern int _LlExprEvaluateVar(int hLlJob, int lpExpr, [MarshalAs(UnmanagedType.Struct)] ref object pVar);
 
 		[DllImport("cmll11.DLL", EntryPoint = "_LlSetOption@12", ExactSpelling = true)]
 		[SuppressUnmanagedCodeSecurity]

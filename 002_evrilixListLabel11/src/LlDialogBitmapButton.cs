@@ -26,7 +26,7 @@ namespace evrilix.ListLabel11
 	}
 
 	/// <summary>
-	/// Modes run from 0 to 13, below the 0x1000 to 0x8000 frame, bitmap and 3D bits.
+	/// Modes run from 0 to 14, below the 0x1000 to 0x8000 frame, bitmap and 3D bits.
 	/// </summary>
 	public enum LlDialogMode
 	{
@@ -43,6 +43,7 @@ namespace evrilix.ListLabel11
 		Win98         = 10,
 		Win98_Gray    = 11,
 		OfficeXP      = 12,
-		Office2003    = 13
+		Office2003    = 13,
+		Visual_Studio_2005 = 14
 	}
 }

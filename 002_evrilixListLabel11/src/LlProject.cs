@@ -7,11 +7,13 @@ namespace evrilix.ListLabel11
 	{
 		/// <summary>
 		/// Card is 3, equal to Label | List, so HasFlag(Label) is true for Card as well; read the
-		/// kind as value &amp; 3.
+		/// kind as value &amp; 0x0f, the mask of List | Card | Label | Address | Table.
 		/// </summary>
 		Label					= 1,
 		List					= 2,
 		Card					= 3,
+		Address					= 4,
+		Table					= 8,
 		FileAlsoNew				= 0x8000,
 		NoNameInTitle			= 0x0800,
 	}

@@ -6,7 +6,8 @@ namespace evrilix.ListLabel11
 	public enum LlRTFContentMode 
 	{
 		Raw							= 0,
-		Evaluated					= 1
+		Evaluated					= 1,
+		WithLineFeeds				= 2
 	}
 
 	public enum LlRTFPrintState 

@@ -1,0 +1,13 @@
+namespace evrilix.ListLabel11
+{
+	/// <summary>
+	/// Messages the viewer control sends to ListLabelPreviewControl's callback; the numbers are
+	/// those the Unicode build's preview control handles.
+	/// </summary>
+	internal enum LlPreviewerCallbackMessage
+	{
+		LL_PVWN_PAGECHANGED		= 1,
+		LL_PVWN_BUTTONPRESSED	= 8,
+		LL_PVWN_REQBUTTONSTATES	= 9
+	}
+}
