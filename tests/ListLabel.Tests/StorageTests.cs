@@ -146,46 +146,20 @@ namespace evrilix.ListLabel11.Tests
 			}
 		}
 
-		/// <summary>
-		/// Runs the document's print events as a PrintPreviewControl's preview does (Mono's
-		/// PrintPreviewControl itself needs an installed printer) and counts the pages drawn.
-		/// </summary>
-		private sealed class PagedDocument : ListLabelDocument
-		{
-			public PagedDocument(PreviewFile file) : base(file)
-			{
-			}
-
-			public int PrintAll()
-			{
-				int pages = 0;
-				using (Bitmap bitmap = new Bitmap(210, 297))
-				using (Graphics graphics = Graphics.FromImage(bitmap))
-				{
-					OnBeginPrint(new PrintEventArgs());
-					PrintPageEventArgs e;
-					do
-					{
-						e = new PrintPageEventArgs(graphics, new Rectangle(10, 10, 190, 277), new Rectangle(0, 0, 210, 297), new PageSettings());
-						OnPrintPage(e);
-						pages++;
-					}
-					while (e.HasMorePages);
-				}
-				return pages;
-			}
-		}
-
 		[Fact]
 		public void ListLabelDocumentPagesThroughThePreviewFile()
 		{
 			string file = PrintPreviewFile(Dir, "sales", 25);
 
-			using (PagedDocument document = new PagedDocument(new PreviewFile(file, true)))
+			using (ListLabelDocument document = new ListLabelDocument(new PreviewFile(file, true)))
 			{
-				Assert.Equal(3, document.PageCount);
-				Assert.Equal(3, document.PrintAll());
-				Assert.Equal(3, document.PrintAll());
+				// What a PrintPreviewControl does with its document: print it through a preview controller.
+				PreviewPrintController preview = new PreviewPrintController();
+				document.PrintController = preview;
+				document.Print();
+				Assert.Equal(3, preview.GetPreviewPageInfo().Length);
+				document.Print();
+				Assert.Equal(3, preview.GetPreviewPageInfo().Length);
 			}
 		}
 
