@@ -53,15 +53,6 @@ static int mail_serial;
 
 int llstub_mail_write(int count, const char *const *names, const char *const *values);
 
-static char *dup_str(const char *s)
-{
-	size_t n = strlen(s);
-	char *r = malloc(n + 1);
-	if (r)
-		memcpy(r, s, n + 1);
-	return r;
-}
-
 static mail_job *get_job(int h)
 {
 	if (h < 1 || h > mail_count || !mail_jobs[h - 1].open)
@@ -83,7 +74,7 @@ static void job_clear(mail_job *job)
 
 static int mkdirs(const char *dir)
 {
-	char *path = dup_str(dir);
+	char *path = strdup(dir);
 	int rc = 0;
 	if (!path)
 		return -1;
@@ -207,7 +198,7 @@ int LsMailSetOptionStringA(int hMailJob, const char *pszOption, const char *pszV
 		return LL_ERR_PARAMETER;
 	pthread_mutex_lock(&mail_lock);
 	job = get_job(hMailJob);
-	value = dup_str(pszValue ? pszValue : "");
+	value = strdup(pszValue ? pszValue : "");
 	if (!job)
 		rc = LL_ERR_BAD_JOBHANDLE;
 	else if (!value)
@@ -237,7 +228,7 @@ int LsMailSetOptionStringA(int hMailJob, const char *pszOption, const char *pszV
 				rc = -102;
 			else
 			{
-				job->names[job->count] = dup_str(pszOption);
+				job->names[job->count] = strdup(pszOption);
 				job->values[job->count] = value;
 				job->count++;
 				value = NULL;
@@ -256,7 +247,7 @@ static int attachments_exist(const char *list)
 	int ok = 1;
 	if (!list || !*list)
 		return 1;
-	copy = dup_str(list);
+	copy = strdup(list);
 	if (!copy)
 		return 0;
 	for (char *p = strtok_r(copy, "\t", &save); p && ok; p = strtok_r(NULL, "\t", &save))

@@ -113,15 +113,6 @@ char *llstub_stg_sibling(const char *path, const char *suffix);
 
 /* ---- lines ---- */
 
-static char *dup_str(const char *s)
-{
-	size_t n = strlen(s);
-	char *r = malloc(n + 1);
-	if (r)
-		memcpy(r, s, n + 1);
-	return r;
-}
-
 static void lines_add(stg_lines *l, const char *s)
 {
 	if (l->count == l->cap)
@@ -133,7 +124,7 @@ static void lines_add(stg_lines *l, const char *s)
 		l->items = items;
 		l->cap = cap;
 	}
-	l->items[l->count++] = dup_str(s);
+	l->items[l->count++] = strdup(s);
 }
 
 static void lines_free(stg_lines *l)
@@ -662,7 +653,7 @@ int LlStgsysStorageOpenA(const char *lpszFilename, const char *pszTempPath, int 
 		llstub_stg_free(doc);
 		return LLSTG_ERR_READ;
 	}
-	s->path = dup_str(lpszFilename);
+	s->path = strdup(lpszFilename);
 	s->doc = doc;
 	s->readonly = bReadOnly != 0;
 	s->onejob = bOneJobTranslation != 0;

@@ -128,15 +128,6 @@ static pthread_mutex_t viewer_lock = PTHREAD_RECURSIVE_MUTEX_INITIALIZER_NP;
 static viewer **viewers;
 static int nviewers;
 
-static char *dup_str(const char *s)
-{
-	size_t n = strlen(s);
-	char *r = malloc(n + 1);
-	if (r)
-		memcpy(r, s, n + 1);
-	return r;
-}
-
 static void viewer_reset(viewer *v)
 {
 	llstub_stg_free(v->doc);
@@ -192,7 +183,7 @@ static const char *option_get(const viewer *v, const char *name)
 static void option_set(viewer *v, const char *name, const char *value)
 {
 	char **names, **values;
-	char *copy = dup_str(value ? value : "");
+	char *copy = strdup(value ? value : "");
 	if (!copy)
 		return;
 	for (int i = 0; i < v->nopts; i++)
@@ -215,7 +206,7 @@ static void option_set(viewer *v, const char *name, const char *value)
 		free(copy);
 		return;
 	}
-	v->names[v->nopts] = dup_str(name);
+	v->names[v->nopts] = strdup(name);
 	v->values[v->nopts] = copy;
 	v->nopts++;
 }
@@ -259,7 +250,7 @@ static int do_load(viewer *v, const char *file)
 	v->doc = llstub_stg_load(file, &err);
 	if (!v->doc)
 		return err;
-	v->file = dup_str(file);
+	v->file = strdup(file);
 	return 0;
 }
 
@@ -324,7 +315,7 @@ static int do_button(viewer *v, int button)
 	case BTN_SAVEAS:
 	{
 		const char *name = option_get(v, "SaveAsFileName");
-		dest = (name && *name) ? dup_str(name) : llstub_stg_sibling(v->file, ".saveas.txt");
+		dest = (name && *name) ? strdup(name) : llstub_stg_sibling(v->file, ".saveas.txt");
 		break;
 	}
 	default:
