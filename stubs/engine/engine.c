@@ -155,14 +155,11 @@ static int list_define(ll_job *j, ll_list *l, const char *name, const char *text
 
 /* ---- UTF-8 / UTF-16 ---- */
 
-__attribute__((unused)) static uint16_t *utf16_of(const char *s)
+size_t ll_utf16_write(uint16_t *out, const char *utf8)
 {
-	size_t n = strlen(s), k = 0;
-	uint16_t *w = malloc((n + 1) * 2 * sizeof(uint16_t));
-	const unsigned char *p = (const unsigned char *)s;
+	size_t k = 0;
+	const unsigned char *p = (const unsigned char *)utf8;
 
-	if (!w)
-		return NULL;
 	while (*p)
 	{
 		uint32_t c = *p++;
@@ -175,24 +172,21 @@ __attribute__((unused)) static uint16_t *utf16_of(const char *s)
 		if (c >= 0x10000)
 		{
 			c -= 0x10000;
-			w[k++] = (uint16_t)(0xD800 + (c >> 10));
-			w[k++] = (uint16_t)(0xDC00 + (c & 0x3FF));
+			out[k++] = (uint16_t)(0xD800 + (c >> 10));
+			out[k++] = (uint16_t)(0xDC00 + (c & 0x3FF));
 		}
 		else
-			w[k++] = (uint16_t)c;
+			out[k++] = (uint16_t)c;
 	}
-	w[k] = 0;
-	return w;
+	out[k] = 0;
+	return k;
 }
 
-__attribute__((unused)) static char *utf8_of(const uint16_t *w)
+char *ll_utf8_of(const uint16_t *w, size_t n)
 {
-	size_t n = 0, k = 0;
-	char *s;
+	size_t k = 0;
+	char *s = malloc(n * 3 + 1);
 
-	while (w[n])
-		n++;
-	s = malloc(n * 3 + 1);
 	if (!s)
 		return NULL;
 	for (size_t i = 0; i < n; i++)
@@ -225,10 +219,30 @@ __attribute__((unused)) static char *utf8_of(const uint16_t *w)
 	return s;
 }
 
+void *ll_bstr_of(const char *utf8)
+{
+	/* Mono frees a BSTR as the block that starts 4 bytes before the text */
+	unsigned char *blk = malloc(4 + (strlen(utf8) + 1) * 2);
+	uint32_t bytes;
+
+	if (!blk)
+		return NULL;
+	bytes = (uint32_t)(ll_utf16_write((uint16_t *)(blk + 4), utf8) * 2);
+	memcpy(blk, &bytes, 4);
+	return blk + 4;
+}
+
 char *ll_callback_text(const char *utf8)
 {
 #ifdef LL_UNICODE
-	return (char *)utf16_of(utf8 ? utf8 : "");
+	uint16_t *w;
+
+	if (!utf8)
+		utf8 = "";
+	w = malloc((strlen(utf8) + 1) * sizeof(uint16_t));
+	if (w)
+		ll_utf16_write(w, utf8);
+	return (char *)w;
 #else
 	return strdup(utf8 ? utf8 : "");
 #endif
@@ -239,7 +253,12 @@ char *ll_from_callback_text(const void *p)
 	if (!p)
 		return strdup("");
 #ifdef LL_UNICODE
-	return utf8_of((const uint16_t *)p);
+	const uint16_t *w = p;
+	size_t n = 0;
+
+	while (w[n])
+		n++;
+	return ll_utf8_of(w, n);
 #else
 	return strdup((const char *)p);
 #endif

@@ -130,9 +130,23 @@ ll_entry *ll_list_add(ll_list *l);
 void ll_list_clear(ll_list *l);
 int ll_notify(ll_job *j, int msg, intptr_t lparam);	/* 0 when no callback is registered */
 void *ll_restore_pointer(int packed);		/* upper half from our own heap, see engine.c */
+size_t ll_utf16_write(uint16_t *out, const char *utf8);	/* UTF-16 and a 0 into out (room: strlen + 1 units); the units written */
+char *ll_utf8_of(const uint16_t *w, size_t n);	/* malloc'd UTF-8 of n UTF-16 units */
+void *ll_bstr_of(const char *utf8);			/* a BSTR as Mono frees it: malloc'd block of 4-byte byte length, UTF-16, 0 */
 char *ll_callback_text(const char *utf8);	/* malloc'd: UTF-16 in the Unicode build, else UTF-8 */
 char *ll_from_callback_text(const void *p);	/* malloc'd UTF-8 of a callback text (ditto) */
 void ll_notify_exprerror(ll_job *j, const char *text);
+
+/* storage.c: the storage file, shared with viewer.c. */
+typedef struct stg_doc stg_doc;
+stg_doc *llstub_stg_load(const char *path, int *err);
+void llstub_stg_free(stg_doc *doc);
+int llstub_stg_total_pages(const stg_doc *doc);
+const char *llstub_stg_page_value(const stg_doc *doc, int page, const char *key);
+int llstub_stg_write_pages(const stg_doc *doc, const char *dest, int first, int last, int copies, int stacked, const char *printer);
+char *llstub_stg_sibling(const char *path, const char *suffix);
+/* mail.c: writes one mail file into the outbox, shared with viewer.c. */
+int llstub_mail_write(int count, const char *const *names, const char *const *values);
 
 /* expr.c: expressions. scope: which names are visible. */
 #define SCOPE_VARS		1

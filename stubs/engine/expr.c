@@ -578,42 +578,6 @@ int LlExprEvaluateA(int hJob, int h, char *buf, int size)
 	return rc;
 }
 
-static void *bstr_of(const char *utf8)
-{
-	/* Mono frees a BSTR as the block that starts 4 bytes before the text */
-	size_t n = strlen(utf8), k = 0;
-	unsigned char *blk = malloc(4 + (n + 1) * 4 + 2);
-	uint16_t *w;
-	const unsigned char *p = (const unsigned char *)utf8;
-	uint32_t bytes;
-
-	if (!blk)
-		return NULL;
-	w = (uint16_t *)(blk + 4);
-	while (*p)
-	{
-		uint32_t ch = *p++;
-		int more = 0;
-		if (ch >= 0xF0) { ch &= 0x07; more = 3; }
-		else if (ch >= 0xE0) { ch &= 0x0F; more = 2; }
-		else if (ch >= 0xC0) { ch &= 0x1F; more = 1; }
-		while (more-- > 0 && (*p & 0xC0) == 0x80)
-			ch = (ch << 6) | (*p++ & 0x3F);
-		if (ch >= 0x10000)
-		{
-			ch -= 0x10000;
-			w[k++] = (uint16_t)(0xD800 + (ch >> 10));
-			w[k++] = (uint16_t)(0xDC00 + (ch & 0x3FF));
-		}
-		else
-			w[k++] = (uint16_t)ch;
-	}
-	w[k] = 0;
-	bytes = (uint32_t)(k * 2);
-	memcpy(blk, &bytes, 4);
-	return w;
-}
-
 int LlExprEvaluateVar(int hJob, int h, void *pVar)
 {
 	ll_job *j;
@@ -647,7 +611,7 @@ int LlExprEvaluateVar(int hJob, int h, void *pVar)
 		else
 		{
 			char *t = ll_value_text(j, &v);
-			void *b = bstr_of(t ? t : "");
+			void *b = ll_bstr_of(t ? t : "");
 			free(t);
 			vt = 8;	/* VT_BSTR */
 			memcpy(var + 8, &b, sizeof b);

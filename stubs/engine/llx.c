@@ -154,49 +154,6 @@ static void com_release(llx_unk *p)
 
 /* ---- BSTR and text conversion ---- */
 
-static BSTR bstr_from_utf8(const char *s)
-{
-	size_t n = s ? strlen(s) : 0, len = 0, i = 0;
-	unsigned char *block = malloc(4 + 2 * (n + 1) + 2);
-	WCHAR16 *w;
-
-	if (!block)
-		return NULL;
-	w = (WCHAR16 *)(block + 4);
-	while (i < n)
-	{
-		unsigned char c = (unsigned char)s[i];
-		uint32_t cp;
-		int extra;
-
-		if (c < 0x80) { cp = c; extra = 0; }
-		else if ((c & 0xE0) == 0xC0) { cp = c & 0x1F; extra = 1; }
-		else if ((c & 0xF0) == 0xE0) { cp = c & 0x0F; extra = 2; }
-		else if ((c & 0xF8) == 0xF0) { cp = c & 0x07; extra = 3; }
-		else { cp = 0xFFFD; extra = 0; }
-		i++;
-		while (extra > 0 && i < n && ((unsigned char)s[i] & 0xC0) == 0x80)
-		{
-			cp = (cp << 6) | ((unsigned char)s[i] & 0x3F);
-			i++;
-			extra--;
-		}
-		if (extra > 0)
-			cp = 0xFFFD;
-		if (cp >= 0x10000)
-		{
-			cp -= 0x10000;
-			w[len++] = (WCHAR16)(0xD800 + (cp >> 10));
-			w[len++] = (WCHAR16)(0xDC00 + (cp & 0x3FF));
-		}
-		else
-			w[len++] = (WCHAR16)cp;
-	}
-	w[len] = 0;
-	*(uint32_t *)block = (uint32_t)(len * 2);
-	return w;
-}
-
 static size_t bstr_len(const BSTR b)
 {
 	return b ? ((const uint32_t *)b)[-1] / 2 : 0;
@@ -205,43 +162,7 @@ static size_t bstr_len(const BSTR b)
 /* UTF-8 copy of a BSTR (malloc'd; "" for NULL). */
 static char *utf8_from_bstr(const BSTR b)
 {
-	size_t n = bstr_len(b), i, o = 0;
-	char *s = malloc(n * 3 + 1);
-
-	if (!s)
-		return NULL;
-	for (i = 0; i < n; i++)
-	{
-		uint32_t cp = b[i];
-
-		if (cp >= 0xD800 && cp < 0xDC00 && i + 1 < n && b[i + 1] >= 0xDC00 && b[i + 1] < 0xE000)
-		{
-			cp = 0x10000 + ((cp - 0xD800) << 10) + (b[i + 1] - 0xDC00);
-			i++;
-		}
-		if (cp < 0x80)
-			s[o++] = (char)cp;
-		else if (cp < 0x800)
-		{
-			s[o++] = (char)(0xC0 | (cp >> 6));
-			s[o++] = (char)(0x80 | (cp & 0x3F));
-		}
-		else if (cp < 0x10000)
-		{
-			s[o++] = (char)(0xE0 | (cp >> 12));
-			s[o++] = (char)(0x80 | ((cp >> 6) & 0x3F));
-			s[o++] = (char)(0x80 | (cp & 0x3F));
-		}
-		else
-		{
-			s[o++] = (char)(0xF0 | (cp >> 18));
-			s[o++] = (char)(0x80 | ((cp >> 12) & 0x3F));
-			s[o++] = (char)(0x80 | ((cp >> 6) & 0x3F));
-			s[o++] = (char)(0x80 | (cp & 0x3F));
-		}
-	}
-	s[o] = 0;
-	return s;
+	return ll_utf8_of(b, bstr_len(b));
 }
 
 static void bstr_free(BSTR b)
@@ -745,7 +666,7 @@ static llx_variant variant_of(const ll_value *v)
 		break;
 	default:
 		r.vt = VT_BSTR;
-		r.v.ptr = bstr_from_utf8(v->str ? v->str : "");
+		r.v.ptr = ll_bstr_of(v->str ? v->str : "");
 		break;
 	}
 	return r;

@@ -51,8 +51,6 @@ static mail_job *mail_jobs;
 static int mail_count;
 static int mail_serial;
 
-int llstub_mail_write(int count, const char *const *names, const char *const *values);
-
 static mail_job *get_job(int h)
 {
 	if (h < 1 || h > mail_count || !mail_jobs[h - 1].open)

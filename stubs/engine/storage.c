@@ -82,12 +82,12 @@ typedef struct stg_job
 } stg_job;
 
 /* A storage file read into memory; viewer.c keeps one per window as well. */
-typedef struct stg_doc
+struct stg_doc
 {
 	stg_lines preamble;	/* lines after the magic line before the first [Job] */
 	stg_job *jobs;
 	int njobs;
-} stg_doc;
+};
 
 typedef struct stg_handle
 {
@@ -102,14 +102,6 @@ typedef struct stg_handle
 static pthread_mutex_t stg_lock = PTHREAD_MUTEX_INITIALIZER;
 static stg_handle **stg_table;
 static int stg_count;
-
-/* Shared with viewer.c (declared there as well). */
-stg_doc *llstub_stg_load(const char *path, int *err);
-void llstub_stg_free(stg_doc *doc);
-int llstub_stg_total_pages(const stg_doc *doc);
-const char *llstub_stg_page_value(const stg_doc *doc, int page, const char *key);
-int llstub_stg_write_pages(const stg_doc *doc, const char *dest, int first, int last, int copies, int stacked, const char *printer);
-char *llstub_stg_sibling(const char *path, const char *suffix);
 
 /* ---- lines ---- */
 

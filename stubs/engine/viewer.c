@@ -96,16 +96,6 @@ static const int viewer_buttons[] = { 100, 101, 102, 103, 104, 105, 108, 112, 11
 /* The control's callback: LlStgsysCallbackHandler(short nMsg, IntPtr lParam, int lUserParam). */
 typedef int (*viewer_callback)(short nMsg, intptr_t lParam, int lUserParam);
 
-/* From storage.c. */
-typedef struct stg_doc stg_doc;
-stg_doc *llstub_stg_load(const char *path, int *err);
-void llstub_stg_free(stg_doc *doc);
-int llstub_stg_total_pages(const stg_doc *doc);
-const char *llstub_stg_page_value(const stg_doc *doc, int page, const char *key);
-int llstub_stg_write_pages(const stg_doc *doc, const char *dest, int first, int last, int copies, int stacked, const char *printer);
-char *llstub_stg_sibling(const char *path, const char *suffix);
-/* From mail.c. */
-int llstub_mail_write(int count, const char *const *names, const char *const *values);
 
 typedef struct viewer
 {
@@ -358,29 +348,7 @@ static int text_units(const char *s)
 static void text_out(void *buffer, const char *s)
 {
 #ifdef LL_UNICODE
-	uint16_t *out = buffer;
-	const unsigned char *p = (const unsigned char *)s;
-	while (*p)
-	{
-		uint32_t c;
-		int extra;
-		if (*p < 0x80) { c = *p; extra = 0; }
-		else if ((*p & 0xE0) == 0xC0) { c = *p & 0x1F; extra = 1; }
-		else if ((*p & 0xF0) == 0xE0) { c = *p & 0x0F; extra = 2; }
-		else { c = *p & 0x07; extra = 3; }
-		p++;
-		while (extra-- > 0 && (*p & 0xC0) == 0x80)
-			c = (c << 6) | (*p++ & 0x3F);
-		if (c >= 0x10000)
-		{
-			c -= 0x10000;
-			*out++ = (uint16_t)(0xD800 + (c >> 10));
-			*out++ = (uint16_t)(0xDC00 + (c & 0x3FF));
-		}
-		else
-			*out++ = (uint16_t)c;
-	}
-	*out = 0;
+	ll_utf16_write(buffer, s);
 #else
 	strcpy(buffer, s);
 #endif
