@@ -546,6 +546,21 @@ static int finish(stg_handle *s, int rc)
 	return rc;
 }
 
+/* Takes the storage lock and looks the handle up (NULL for a bad one); stg_leave ends the call. */
+static stg_handle *stg_enter(int hStg)
+{
+	pthread_mutex_lock(&stg_lock);
+	return get_handle(hStg);
+}
+
+/* Keeps rc as the handle's last error, releases the lock and gives rc back. */
+static int stg_leave(stg_handle *s, int rc)
+{
+	rc = finish(s, rc);
+	pthread_mutex_unlock(&stg_lock);
+	return rc;
+}
+
 static const char *option_key(int option)
 {
 	switch (option)
@@ -677,8 +692,7 @@ int LlStgsysStorageOpenA(const char *lpszFilename, const char *pszTempPath, int 
 void LlStgsysStorageClose(int hStg)
 {
 	stg_handle *s;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (s)
 	{
 		stg_table[hStg - 1] = NULL;
@@ -709,8 +723,7 @@ int LlStgsysGetFilenameA(int hStg, int nJob, int nFile, char *pszBuffer, int nBu
 {
 	stg_handle *s;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (nJob < -1 || nJob > (s->onejob ? 1 : s->doc->njobs))
@@ -723,34 +736,28 @@ int LlStgsysGetFilenameA(int hStg, int nJob, int nFile, char *pszBuffer, int nBu
 		rc = copy_out(pszBuffer, nBufSize, full ? full : s->path);
 		free(full);
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysGetJobCount(int hStg)
 {
 	stg_handle *s;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (s->onejob)
 		rc = s->doc->njobs > 0 ? 1 : 0;
 	else
 		rc = s->doc->njobs;
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysSetJob(int hStg, int nJob)
 {
 	stg_handle *s;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (nJob < 1 || nJob > (s->onejob ? (s->doc->njobs > 0) : s->doc->njobs))
@@ -760,29 +767,23 @@ int LlStgsysSetJob(int hStg, int nJob)
 		s->job = nJob;
 		rc = 0;
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysGetPageCount(int hStg)
 {
 	stg_handle *s;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	rc = s ? view_pages(s) : LLSTG_ERR_BADHANDLE;
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysGetJobOptionValue(int hStg, int nOption)
 {
 	stg_handle *s;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else
@@ -798,17 +799,14 @@ int LlStgsysGetJobOptionValue(int hStg, int nOption)
 			rc = v ? atoi(v) : option_default(nOption);
 		}
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysGetPageOptionValue(int hStg, int nPageIndex, int nOption)
 {
 	stg_handle *s;
 	int rc, j, i;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (!view_locate(s, nPageIndex, &j, &i))
@@ -828,17 +826,14 @@ int LlStgsysGetPageOptionValue(int hStg, int nPageIndex, int nOption)
 			rc = v ? atoi(v) : option_default(nOption);
 		}
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysGetPageOptionStringA(int hStg, int nPageIndex, int nOption, char *pszBuffer, int nBufSize)
 {
 	stg_handle *s;
 	int rc, j, i;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (!view_locate(s, nPageIndex, &j, &i))
@@ -855,17 +850,14 @@ int LlStgsysGetPageOptionStringA(int hStg, int nPageIndex, int nOption, char *ps
 			rc = copy_out(pszBuffer, nBufSize, v ? v : "");
 		}
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysSetPageOptionStringA(int hStg, int nPageIndex, int nOption, const char *pszBuffer)
 {
 	stg_handle *s;
 	int rc, j, i;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (s->readonly)
@@ -879,9 +871,7 @@ int LlStgsysSetPageOptionStringA(int hStg, int nPageIndex, int nOption, const ch
 		lines_set(&s->doc->jobs[j].pages[i].lines, option_key(nOption), pszBuffer);
 		rc = doc_save(s->doc, s->path);
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 /* Appends all jobs of the second storage to the first one's file. */
@@ -889,8 +879,7 @@ int LlStgsysAppend(int hStg, int hStgToAppend)
 {
 	stg_handle *s, *t;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	t = get_handle(hStgToAppend);
 	if (!s || !t)
 		rc = LLSTG_ERR_BADHANDLE;
@@ -917,17 +906,14 @@ int LlStgsysAppend(int hStg, int hStgToAppend)
 		if (rc == 0)
 			rc = doc_save(s->doc, s->path);
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysDeleteJob(int hStg, int nJobIndex)
 {
 	stg_handle *s;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (s->readonly)
@@ -944,17 +930,14 @@ int LlStgsysDeleteJob(int hStg, int nJobIndex)
 			s->job = d->njobs > 0 ? d->njobs : 1;
 		rc = doc_save(d, s->path);
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysDeletePage(int hStg, int nPageIndex)
 {
 	stg_handle *s;
 	int rc, j, i;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (s->readonly)
@@ -969,9 +952,7 @@ int LlStgsysDeletePage(int hStg, int nPageIndex)
 		job->npages--;
 		rc = doc_save(s->doc, s->path);
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 /* The stand-in draws nothing: no metafile. */
@@ -1007,25 +988,21 @@ int LlStgsysDrawPage(int hStg, void *hDC, int hPrnDC, int bAskPrinter, int pRC, 
 	(void)pRC;
 	(void)bFit;
 	(void)pReserved;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (!view_locate(s, nPageIndex, &j, &i))
 		rc = LLSTG_ERR_ENDOFLIST;
 	else
 		rc = 0;
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysGetLastError(int hStg)
 {
 	stg_handle *s;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	rc = s ? s->lasterror : LLSTG_ERR_BADHANDLE;
 	pthread_mutex_unlock(&stg_lock);
 	return rc;
@@ -1036,8 +1013,7 @@ int LlStgsysDeleteFiles(int hStg)
 {
 	stg_handle *s;
 	int rc;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (s->readonly)
@@ -1051,9 +1027,7 @@ int LlStgsysDeleteFiles(int hStg)
 		s->job = 1;
 		rc = s->doc ? 0 : LLSTG_ERR_WRITE;
 	}
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 /* Prints pages of the handle's view: writes their text copy to "<storage>.print.txt". */
@@ -1089,12 +1063,9 @@ int LlStgsysPrintA(int hStg, const char *pszPrinterName1, const char *pszPrinter
 	int rc;
 	(void)pszMessage;
 	(void)hWndParent;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	rc = s ? print_view(s, pszPrinterName1, pszPrinterName2, nStartPageIndex, nEndPageIndex, nCopies, nFlags) : LLSTG_ERR_BADHANDLE;
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
 
 int LlStgsysStoragePrintA(const char *lpszFilename, const char *pszTempPath, const char *pszPrinterName1, const char *pszPrinterName2, int nStartPageIndex, int nEndPageIndex, int nCopies, int nFlags, const char *pszMessage, void *hWndParent)
@@ -1115,15 +1086,12 @@ int LlStgsysConvertA(int hStg, const char *pszDestFilename, const char *pszForma
 	stg_handle *s;
 	int rc;
 	(void)pszFormat;
-	pthread_mutex_lock(&stg_lock);
-	s = get_handle(hStg);
+	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
 	else if (!pszDestFilename || !*pszDestFilename)
 		rc = LL_ERR_PARAMETER;
 	else
 		rc = doc_save(s->doc, pszDestFilename);
-	rc = finish(s, rc);
-	pthread_mutex_unlock(&stg_lock);
-	return rc;
+	return stg_leave(s, rc);
 }
