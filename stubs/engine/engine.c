@@ -578,10 +578,11 @@ int LlDefineFieldExtA(int hJob, const char *name, const char *contents, int lPar
 
 int LlDefineFieldExtHandleA(int hJob, const char *name, intptr_t hContents, int lPara, int lpPtr)
 {
-	char *t = handle_text(hContents);
+	char *t;
 	int rc;
 	(void)lpPtr;
 	JOB_OR_FAIL(hJob);
+	t = handle_text(hContents);
 	rc = list_define(j, &j->fields, name, t, lPara);
 	free(t);
 	return rc;
@@ -609,10 +610,11 @@ int LlDefineVariableExtA(int hJob, const char *name, const char *contents, int l
 
 int LlDefineVariableExtHandleA(int hJob, const char *name, intptr_t hContents, int lPara, int lpPtr)
 {
-	char *t = handle_text(hContents);
+	char *t;
 	int rc;
 	(void)lpPtr;
 	JOB_OR_FAIL(hJob);
+	t = handle_text(hContents);
 	rc = list_define(j, &j->vars, name, t, lPara);
 	free(t);
 	return rc;
