@@ -122,9 +122,10 @@ namespace evrilix.ListLabel11 {
         sourceStream.Seek(0, 0, out position);
         LlMemoryStream reader = new LlMemoryStream(sourceStream);
         BinaryFormatter formatter = new BinaryFormatter();
+        formatter.Binder = new DesignerObjectPropertiesBinder();
         this.m_ObjectProperties = (System.Collections.IDictionary)formatter.Deserialize(reader);
       } catch {
-        // could not deserialize the object properties...
+        // could not deserialize the object properties, or they hold a type that is not allowed...
       }
 
       return 0;
@@ -165,8 +166,11 @@ namespace evrilix.ListLabel11 {
 
     int ILLXObject.Show(IntPtr hDC, ref RECT prcPaint, IntPtr hExportProfJob, IntPtr hExportProfList, int nExportVerbosity, int nDestination, bool bSelected) {
       DrawDesignerObjectEventArgs e = new DrawDesignerObjectEventArgs(hDC, m_refhDC, (System.Drawing.Rectangle)prcPaint);
-      this.OnDrawDesignerObject(e);
-      e.Dispose();
+      try {
+        this.OnDrawDesignerObject(e);
+      } finally {
+        e.Dispose();
+      }
       return 0;
     }
 
@@ -256,7 +260,7 @@ namespace evrilix.ListLabel11 {
     }
 
     int ILLXObject.SetFont(IntPtr pLF, int nSize, IntPtr rgbColor) {
-      this.Font = System.Drawing.Font.FromLogFont(pLF);
+      this.Font = System.Drawing.Font.FromLogFont(Marshal.PtrToStructure(pLF, typeof(LOGFONT)));
       return 0;
     }
 

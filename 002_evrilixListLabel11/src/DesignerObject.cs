@@ -147,8 +147,9 @@ namespace evrilix.ListLabel11
                 //Create a MemoryStream to deserialize
                 LlMemoryStream memoStream = new LlMemoryStream(Stream);
                 // Construct a BinaryFormatter and use it
-                // to deserialize the data to the stream.
+                // to deserialize the data to the stream; the binder lets only plain values through.
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new DesignerObjectPropertiesBinder();
                 m_ObjectProperties = (IDictionary)formatter.Deserialize(memoStream);
 			}
 			catch
@@ -199,8 +200,14 @@ namespace evrilix.ListLabel11
                             int nExportVerbosity, int nDestination, bool bSelected)
 		{
             DrawDesignerObjectEventArgs e = new DrawDesignerObjectEventArgs(hDC, m_refhDC, (Rectangle)prcPaint);
-            OnDrawDesignerObject(e);
-			e.Dispose();
+            try
+            {
+                OnDrawDesignerObject(e);
+            }
+            finally
+            {
+                e.Dispose();
+            }
             return 0;
 		}
 
@@ -296,7 +303,7 @@ namespace evrilix.ListLabel11
 
 		int ILLXObject.SetFont(nint pLF, int nSize, nint rgbColor)
 		{            
-            Font = Font.FromLogFont(pLF);
+            Font = Font.FromLogFont(Marshal.PtrToStructure(pLF, typeof(LOGFONT)));
             return 0;
 		}
 
