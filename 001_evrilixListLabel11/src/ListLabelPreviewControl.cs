@@ -63,7 +63,7 @@ namespace evrilix.ListLabel11 {
     [DllImport("user32.dll", CharSet = CharSet.Unicode)]
     [SuppressUnmanagedCodeSecurity]
     static extern int SendMessage(IntPtr hWnd, uint Msg, [MarshalAs(UnmanagedType.LPTStr)]
-    string wParam, [MarshalAs(UnmanagedType.LPStr)]
+    string wParam, [MarshalAs(UnmanagedType.LPTStr)]
     string lParam);
     [DllImport("user32.dll", CharSet = CharSet.Unicode)]
     [SuppressUnmanagedCodeSecurity]
@@ -124,8 +124,10 @@ namespace evrilix.ListLabel11 {
         this.m_sFilename = value;
 
         if (!this.DesignMode) {
-          SendMessage(this.Handle, 1029u, 0, value);
-          if ((lastFileName != string.Empty) && (this.CloseMode == LlPreviewControlCloseMode.DeleteFile))
+          // Before the window exists, Handle_Created loads the file.
+          if (this.IsHandleCreated)
+            SendMessage(this.Handle, 1029u, 0, value);
+          if ((lastFileName != string.Empty) && (lastFileName != value) && (this.CloseMode == LlPreviewControlCloseMode.DeleteFile))
             File.Delete(lastFileName);
         }
       }

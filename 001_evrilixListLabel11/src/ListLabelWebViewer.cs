@@ -64,7 +64,7 @@ namespace evrilix.ListLabel11
 
 		[Category("Viewer"), PersistenceMode(PersistenceMode.Attribute)]
 		[Description("Text showed in the browser if ActiveX support is disabled")]
-		[DefaultValue("<p>It seems as if you have ActiveX support disabled in your Browser's security page.</p>")]
+		[DefaultValue("<p>ActiveX support disabled. Unable to show plugin...</p>")]
 		public string ActiveXNotSupportedText
 		{
 			get { return (string)ViewState["ActiveXNotSupportedText"]; }
@@ -131,6 +131,8 @@ namespace evrilix.ListLabel11
 			// Takes the inherited Enabled property, so disabling the control on the page disables
 			// the viewer.
 			code += " <param name=\"Enabled\" value=\"" + (this.Enabled ? "True" : "False") + "\">\n";
+			// A browser that does not run the plugin shows the object tag's content instead.
+			code += this.ActiveXNotSupportedText + "\n";
 			code += "</object>\n";
 
 			writer.Write(code);

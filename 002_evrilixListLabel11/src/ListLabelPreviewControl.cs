@@ -149,10 +149,12 @@ namespace evrilix.ListLabel11
 
 				if(!this.DesignMode)
 				{
-					SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_LOAD, 0, value);
+					// Before the window exists, Handle_Created loads the file.
+					if (this.IsHandleCreated)
+						SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_LOAD, 0, value);
 
-					//only delete when is enabled
-					if (sOldFileName != string.Empty)
+					//only delete when is enabled, and never the file that is now shown
+					if (sOldFileName != string.Empty && sOldFileName != value)
 					{
 						if ((int) m_CloseMode == 0)
 						System.IO.File.Delete(sOldFileName);

@@ -49,7 +49,7 @@ namespace evrilix.ListLabel11
 			set{ViewState["CabFileVersion"] = value;}
 		}
 
-		[PersistenceMode(PersistenceMode.Attribute),Description("Text showed in the browser if ActiveX support is disabled"),Category("Viewer"),DefaultValue("<p>It seems as if you have ActiveX support disabled in your Browser's security page.</p>")]
+		[PersistenceMode(PersistenceMode.Attribute),Description("Text showed in the browser if ActiveX support is disabled"),Category("Viewer"),DefaultValue("<p>ActiveX support disabled. Unable to show plugin...</p>")]
 		public string ActiveXNotSupportedText
 		{
 			get{return ((string)ViewState["ActiveXNotSupportedText"]);}
@@ -109,6 +109,8 @@ namespace evrilix.ListLabel11
 			s +=	" <param name=\"ToolbarEnabled\" value=\"" +  ((this.ToolBarEnabled)?"True":"False") + "\">\n";
 			// The plugin's enabled state follows the control's Enabled property.
 			s +=	" <param name=\"Enabled\" value=\"" +  ((this.Enabled)?"True":"False") + "\">\n";
+			// A browser that does not run the plugin shows the object tag's content instead.
+			s +=	this.ActiveXNotSupportedText + "\n";
 			s +=	"</object>\n";
 	
 			writer.Write(s);

@@ -130,5 +130,23 @@ namespace evrilix.ListLabel11.Tests
 			control.Dispose();
 			Assert.False(File.Exists(second));
 		}
+
+		[Fact]
+		public void DeleteFileModeKeepsTheFileItShows()
+		{
+			string file = StorageTests.WriteStorage(PathOf("a.ll"), "a.lst", "P1", 2);
+
+			// the file is named before the window exists, then named again
+			using (ListLabelPreviewControl control = new ListLabelPreviewControl())
+			{
+				control.CloseMode = LlPreviewControlCloseMode.DeleteFile;
+				control.FileName = file;
+				control.CreateControl();
+				control.FileName = file;
+				Assert.Equal(2, control.PageCount);
+				Assert.True(File.Exists(file));
+			}
+			Assert.False(File.Exists(file));
+		}
 	}
 }

@@ -39,6 +39,9 @@ namespace evrilix.ListLabel11.Tests
 			Assert.Contains(" <param name=\"ToolbarEnabled\" value=\"False\">\n", html);
 			Assert.Contains(" <param name=\"Enabled\" value=\"False\">\n", html);
 			Assert.EndsWith("</object>\n", html);
+
+			viewer.ActiveXNotSupportedText = "<p>No plugin.</p>";
+			Assert.EndsWith(" <param name=\"Enabled\" value=\"False\">\n<p>No plugin.</p>\n</object>\n", Render(viewer));
 		}
 
 		[Fact]
@@ -51,6 +54,7 @@ namespace evrilix.ListLabel11.Tests
 			Assert.Contains(" <param name=\"FileURL\" value=\"\">\n", html);
 			Assert.Contains(" <param name=\"ToolbarEnabled\" value=\"True\">\n", html);
 			Assert.Contains(" <param name=\"Enabled\" value=\"True\">\n", html);
+			Assert.EndsWith("\n<p>ActiveX support disabled. Unable to show plugin...</p>\n</object>\n", html);
 		}
 	}
 }
