@@ -293,7 +293,9 @@ namespace evrilix.ListLabel11
 				Core.LlSetOptionString(LlOptionString.LogFilePath, debugLogFilePath);
 				Debug = LlDebug.Enabled | LlDebug.LogToFile;
 			}
-			// A culture opens the job by LCID, and m_Language then stays at its field default.
+			// A culture opens the job by LCID, and m_Language then stays at its field default; the
+			// culture is kept so that reopening the job (Language setter) opens it by LCID again.
+			m_Culture = culture;
 			if (culture != null)
 			{
 				Core.LlJobOpenLCID(culture.LCID);
@@ -352,7 +354,7 @@ namespace evrilix.ListLabel11
 			IncludeFontDescent = false;
 			UseChartFields = false;
 			// EnableCallbacks only sets the flag; registration already happened above.
-			EnableCallbacks = true;
+			EnableCallbacks = enableCallbacks;
 			Dialog3DText = LlDialog3DText.Texts_2D;
 			CompressStorage = true;
 			PreviewZoom = 100;
@@ -1020,6 +1022,7 @@ namespace evrilix.ListLabel11
 		string m_sLicensingInfo = "";
 		string m_sProjectPassword = "";
 		LlLanguage m_Language = LlLanguage.Default;
+		CultureInfo m_Culture;
 		int m_MaxRTFVersion = 0x300;
 		bool m_bAdvancedDataBinding = true;
 
@@ -1529,6 +1532,7 @@ namespace evrilix.ListLabel11
 
 			if (IsRunningInWebApp() && ExportOptions.Count == 0 && DefinePrintOptions == null)
 			{
+				Core.LlPrintEnd(0);
 				throw new LL_NoDestination_Exception("No destination error - make sure to add \"Export.File\", \"Export.Target\" and \"Export.Path\" to the ExportOptions enumeration!");
 			}
 
@@ -1901,6 +1905,10 @@ namespace evrilix.ListLabel11
 			}
 			set
 			{
+				// A language set in place of the current one replaces the culture the job was
+				// opened with.
+				if (value != this.m_Language)
+					m_Culture = null;
 				this.m_Language = value;
 
 				// Changing the language reopens the job. Every job option is read out first and
@@ -1954,7 +1962,10 @@ namespace evrilix.ListLabel11
 				// MaxRtfVersion is set before LlJobOpen, since it is read when the job opens. This
 				// is why the MaxRTFVersion setter reassigns Language.
 				Core.LlSetOption(LlOption.MaxRtfVersion, m_MaxRTFVersion);
-				Core.LlJobOpen((int)Language);
+				if (m_Culture != null)
+					Core.LlJobOpenLCID(m_Culture.LCID);
+				else
+					Core.LlJobOpen((int)Language);
 
 				if (bOpenJob)
 				{
@@ -2709,6 +2720,7 @@ namespace evrilix.ListLabel11
 			else if (DataSource is DataSet)
 			{
 				m_oDataSet = DataSource as DataSet;
+				m_oDataViewManager = null;
 			}
 			// Without a DataMember every table in the set is a root candidate (level 1) and every
 			// relation is declared. With a DataMember only that table and its descendants are
@@ -2961,6 +2973,7 @@ namespace evrilix.ListLabel11
 			else if (DataSource is DataSet)
 			{
 				m_oDataSet = DataSource as DataSet;
+				m_oDataViewManager = null;
 			}
 			if (printMode == LlPrintMode.PreviewControl)
 			{
@@ -2991,7 +3004,7 @@ namespace evrilix.ListLabel11
 				if (m_oDataViewManager == null)
 				{
 					masterRows = dt.DefaultView.GetEnumerator();
-					totalCount = dt.Rows.Count;
+					totalCount = dt.DefaultView.Count;
 				}
 				else
 				{
@@ -3019,9 +3032,10 @@ namespace evrilix.ListLabel11
 			}
 			Core.LlPrintWithBoxStart(LlProject.List, projectToDisplay, printMode, boxType, (IntPtr)GetActiveWindow(), dialogTitle);
 			// Web print jobs need somewhere to send the output. This check runs after start, so
-			// the job handle exists when the exception leaves.
+			// the print job is ended before the exception leaves.
 			if (IsRunningInWebApp() && ExportOptions.Count == 0 && DefinePrintOptions == null)
 			{
+				Core.LlPrintEnd(0);
 				throw new LL_NoDestination_Exception("No destination error - make sure to add \"Export.File\", \"Export.Target\" and \"Export.Path\" to the ExportOptions enumeration!");
 			}
 
@@ -3327,8 +3341,12 @@ namespace evrilix.ListLabel11
 				string val;
 				// The last file is read per process name under the current user's registry key.
 				string subKey = string.Format(@"Software\evrilix\CMBTLL\{0}", System.Diagnostics.Process.GetCurrentProcess().ProcessName);
-				Microsoft.Win32.RegistryKey kx = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKey);
-				val = kx.GetValue("LastFile").ToString();
+				using (Microsoft.Win32.RegistryKey kx = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKey))
+				{
+					// No key or no value yet: no file has been loaded.
+					object lastFile = (kx != null) ? kx.GetValue("LastFile") : null;
+					val = (lastFile != null) ? lastFile.ToString() : null;
+				}
 				return val;
 			}
 		}

@@ -1032,7 +1032,9 @@ namespace evrilix.ListLabel11
 				Debug = LlDebug.Enabled | LlDebug.LogToFile;
 			}
 
-			// With a culture, the job is opened by LCID and m_Language keeps its previous value.
+			// With a culture, the job is opened by LCID and m_Language keeps its previous value; the
+			// culture is kept so that reopening the job (Language setter) opens it by LCID again.
+			m_Culture = culture;
 			if (culture != null)
 				Core.LlJobOpenLCID(culture.LCID);
 			else
@@ -1089,7 +1091,7 @@ namespace evrilix.ListLabel11
 			InterCharSpacing = false;
 			IncludeFontDescent = false;
 			UseChartFields = false;
-			EnableCallbacks = true;
+			EnableCallbacks = enableCallbacks;
 			Dialog3DText = LlDialog3DText.Texts_2D;
 			CompressStorage = true;
 			PreviewZoom = 100;
@@ -1171,6 +1173,7 @@ namespace evrilix.ListLabel11
 		private string m_sLicensingInfo = "";
 		private string m_sProjectPassword = "";
 		private LlLanguage m_Language = LlLanguage.Default;
+		private CultureInfo m_Culture;
 
 
 		private int m_MaxRTFVersion = 0x300;
@@ -1653,7 +1656,10 @@ namespace evrilix.ListLabel11
 			// In a web application there must be either export options or a DefinePrintOptions
 			// handler to set a destination.
 			if (IsRunningInWebApp() && ExportOptions.Count == 0 && DefinePrintOptions == null)
+			{
+				Core.LlPrintEnd(0);
 				throw new LL_NoDestination_Exception("No destination error - make sure to add \"Export.File\", \"Export.Target\" and \"Export.Path\" to the ExportOptions enumeration!");
+			}
 
 			//--			sets additional export options 
 			SetExportOptions();
@@ -2259,6 +2265,10 @@ namespace evrilix.ListLabel11
 			// the callback is registered again.
 			set
 			{
+				// A language set in place of the current one replaces the culture the job was
+				// opened with.
+				if (value != m_Language)
+					m_Culture = null;
 				m_Language = value;
 				bool isJobOpen = !(Core.Handle == -1);
 
@@ -2312,7 +2322,10 @@ namespace evrilix.ListLabel11
 				// The RTF version is applied before LlJobOpen, which is why MaxRTFVersion needs a
 				// full reopen to take effect.
 				Core.LlSetOption(LlOption.MaxRtfVersion, m_MaxRTFVersion);
-				Core.LlJobOpen((int)Language);
+				if (m_Culture != null)
+					Core.LlJobOpenLCID(m_Culture.LCID);
+				else
+					Core.LlJobOpen((int)Language);
 
 				if (isJobOpen)
 				{
@@ -3325,6 +3338,7 @@ namespace evrilix.ListLabel11
 			else if (DataSource is DataSet)
 			{
 				m_oDataSet = DataSource as DataSet;
+				m_oDataViewManager = null;
 			}
 
 			if (DataMember == null || DataMember.Length == 0)
@@ -3604,6 +3618,7 @@ namespace evrilix.ListLabel11
 			else if (DataSource is DataSet)
 			{
 				m_oDataSet = DataSource as DataSet;
+				m_oDataViewManager = null;
 			}
 
 			if (printMode == LlPrintMode.PreviewControl) 
@@ -3646,7 +3661,7 @@ namespace evrilix.ListLabel11
 				{
 					rowEnumMaster = dtMaster.DefaultView.GetEnumerator();
 					// The record count is used only for progress in the AsVariables loop.
-					nTotalRecords = dtMaster.Rows.Count;
+					nTotalRecords = dtMaster.DefaultView.Count;
 				}
 				else
 				{
@@ -3675,7 +3690,10 @@ namespace evrilix.ListLabel11
 			Core.LlPrintWithBoxStart(LlProject.List, sProjectFile, printMode, boxType, (IntPtr)GetActiveWindow(), dialogTitle);
 
 			if (IsRunningInWebApp() && ExportOptions.Count == 0 && DefinePrintOptions == null)
+			{
+				Core.LlPrintEnd(0);
 				throw new LL_NoDestination_Exception("No destination error - make sure to add \"Export.File\", \"Export.Target\" and \"Export.Path\" to the ExportOptions enumeration!");
+			}
 
 			//--			sets additional export options 
 			SetExportOptions();
@@ -4095,11 +4113,13 @@ namespace evrilix.ListLabel11
 			{
 				// Registry items are only written if projectfile is empty
 				string keyname = String.Format("Software\\evrilix\\SOLLAREX\\{0}", Process.GetCurrentProcess().ProcessName);
-				RegistryKey lastUsedFilesKey = Registry.CurrentUser.OpenSubKey(keyname);
-				if (lastUsedFilesKey == null)
-					return null;
-				object lastFile = lastUsedFilesKey.GetValue("LastFile");
-				return lastFile != null ? lastFile.ToString() : null;
+				using (RegistryKey lastUsedFilesKey = Registry.CurrentUser.OpenSubKey(keyname))
+				{
+					if (lastUsedFilesKey == null)
+						return null;
+					object lastFile = lastUsedFilesKey.GetValue("LastFile");
+					return lastFile != null ? lastFile.ToString() : null;
+				}
 			}
 		}
 

@@ -31,6 +31,7 @@ namespace evrilix.ListLabel11.Tests
 			{
 				Assert.Equal(LlDebug.Enabled | LlDebug.LogToFile, ll.Debug);
 				Assert.Equal(Dir, ll.DebugLogFilePath);
+				Assert.Null(ll.LastDesignerFile);	// no project loaded through the designer yet
 				ll.Core.LlDebugOutput("checkpoint");
 				Assert.Contains("checkpoint", File.ReadAllText(PathOf("debug.log")));
 				ll.Debug = LlDebug.Disabled;
@@ -56,6 +57,34 @@ namespace evrilix.ListLabel11.Tests
 				Assert.True(ll.UseHostprinter);
 				Assert.Equal(75, ll.PreviewZoom);
 				Assert.Equal(300, ll.Core.LlGetOption(LlOption.EmfResolution));
+			}
+		}
+
+		[Fact]
+		public void ACultureStaysWithTheJobUntilALanguageReplacesIt()
+		{
+			using (ListLabel ll = new ListLabel(new CultureInfo("de-DE")))
+			{
+				Assert.Equal(1031, ll.Core.LlGetOption(LlOption.LCID));
+				ll.MaxRTFVersion = 0x200;
+				Assert.Equal(1031, ll.Core.LlGetOption(LlOption.LCID));
+				ll.Language = LlLanguage.English;
+				Assert.NotEqual(1031, ll.Core.LlGetOption(LlOption.LCID));
+			}
+		}
+
+		[Fact]
+		public void DialogSettingsCombineIntoTheDialogMode()
+		{
+			using (ListLabel ll = new ListLabel())
+			{
+				ll.DialogMode = LlDialogMode.DontCare;
+				ll.DialogButtons = LlDialogBitmapButton.With_Bitmaps;
+				Assert.Equal(0, ll.Core.LlGetDlgboxMode());
+				ll.DialogMode = LlDialogMode.Win95;
+				ll.DialogButtons = LlDialogBitmapButton.Without_Bitmaps;
+				ll.DialogFrame = LlDialogFrame.Alt_1;
+				Assert.Equal(9 | 0x2000 | 0x1000, ll.Core.LlGetDlgboxMode());
 			}
 		}
 
