@@ -463,11 +463,13 @@ namespace evrilix.ListLabel11 {
 					if ((bPhoto.Length > 79) && (bPhoto[78] == 66) && (bPhoto[79] == 77)) {
 						// embedded picture
 						MemStream.Write(bPhoto, 78, bPhoto.Length - 78);
+						MemStream.Position = 0;
 						// The length test above keeps both index reads in range. Everything from
-						// offset 78 on is read as the image.
+						// offset 78 on is read as the image; the stream stays open while the
+						// bitmap is handed on.
 						Bitmap bm = new Bitmap(MemStream);
-						MemStream.Close();
 						Add(name, bm);
+						MemStream.Close();
 					}
 					else {
 						// oleobject

@@ -567,7 +567,7 @@ namespace evrilix.ListLabel11
 		/// <summary>
 		/// The progress meter is computed here automatically.
 		/// </summary>
-		public int ProgressPercent { get { return (int)(100L * CurrentObject / ObjectCount); } }
+		public int ProgressPercent { get { return (ObjectCount == 0) ? 0 : (int)(100L * CurrentObject / ObjectCount); } }
 	}
 
 

@@ -50,9 +50,10 @@ namespace evrilix.ListLabel11
 			// matches a screen pixel: at 96 dpi on screen and 600 dpi on the target, the scale is
 			// 0.16.
 			if (_GetObjectType((int)hDC) == 12) // OBJ_ENHMETADC: hDC is an Enhanced Meta-File, set target units to .01mm
-				graphics.ScaleTransform(100f / graphics.DpiX, 100f / graphics.DpiY);
+				graphics.ScaleTransform(graphics.DpiX / 2540f, graphics.DpiY / 2540f);
 			else
 				graphics.ScaleTransform((float)(graphicsScreen.DpiX / graphics.DpiX), (float)(graphicsScreen.DpiY / graphics.DpiY));
+			graphicsScreen.Dispose();
 
 			// An empty rectangle means no clip is set at all.
 			if (clipRectangle != Rectangle.Empty)

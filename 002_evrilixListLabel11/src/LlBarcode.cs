@@ -152,37 +152,37 @@ namespace evrilix.ListLabel11 {
 			LlBarcodeType LlBarcodeType = pBarcodeType;
 			switch (LlBarcodeType) {
 				case LlBarcodeType.EAN13:
-					// The patterns are unanchored, so a match anywhere in the string is enough,
-					// and content with extra characters around it also passes. A null pContent
-					// makes Regex.IsMatch throw for every type with a pattern.
-					return Regex.IsMatch(pContent, @"\d{2}\|\d{5}\|\d{5}") || Regex.IsMatch(pContent, @"\d{2}\|\d{5}\|\d{5}\|\d{2}") || Regex.IsMatch(pContent, @"\d{2}\|\d{5}\|\d{5}\|\d{5}") || Regex.IsMatch(pContent, @"\d{3}\|\d{4}\|\d{5}") || Regex.IsMatch(pContent, @"\d{3}\|\d{4}\|\d{5}\|\d{2}") || Regex.IsMatch(pContent, @"\d{3}\|\d{4}\|\d{5}\|\d{5}");
+					// The patterns are anchored, so the whole content must match; extra
+					// characters around a valid part fail. A null pContent makes Regex.IsMatch
+					// throw for every type with a pattern.
+					return Regex.IsMatch(pContent, @"^\d{2}\|\d{5}\|\d{5}$") || Regex.IsMatch(pContent, @"^\d{2}\|\d{5}\|\d{5}\|\d{2}$") || Regex.IsMatch(pContent, @"^\d{2}\|\d{5}\|\d{5}\|\d{5}$") || Regex.IsMatch(pContent, @"^\d{3}\|\d{4}\|\d{5}$") || Regex.IsMatch(pContent, @"^\d{3}\|\d{4}\|\d{5}\|\d{2}$") || Regex.IsMatch(pContent, @"^\d{3}\|\d{4}\|\d{5}\|\d{5}$");
 				case LlBarcodeType.EAN8:
-					return Regex.IsMatch(pContent, @"\d{2}\|\d{5}");
+					return Regex.IsMatch(pContent, @"^\d{2}\|\d{5}$");
 				case LlBarcodeType.EAN14:
 				case LlBarcodeType.UCC14:
-					return Regex.IsMatch(pContent, @"\d{14}");
+					return Regex.IsMatch(pContent, @"^\d{14}$");
 				case LlBarcodeType.PZN:
-					return Regex.IsMatch(pContent, @"\d{6}");
+					return Regex.IsMatch(pContent, @"^\d{6}$");
 				case LlBarcodeType.UPCA:
-					return Regex.IsMatch(pContent, "\\d{1}\\|\\d{5}\\|\\d{5}");
+					return Regex.IsMatch(pContent, "^\\d{1}\\|\\d{5}\\|\\d{5}$");
 				case LlBarcodeType.UPCE:
-					return Regex.IsMatch(pContent, "\\d{1}\\|\\d{5}");
+					return Regex.IsMatch(pContent, "^\\d{1}\\|\\d{5}$");
 				case LlBarcodeType.Code2of5_Industrial:
 				case LlBarcodeType.Code2of5_Datalogic:
 				case LlBarcodeType.Code2of5_Matrix:
 				case LlBarcodeType.Germann_Parcel:
 				case LlBarcodeType.MSI:
-					return Regex.IsMatch(pContent, @"[0-9]+");
+					return Regex.IsMatch(pContent, @"^[0-9]+$");
 				case LlBarcodeType.Code2of5_Interleaved:
 					// Interleaved content also needs an even length, e.g. "1234" passes and "123"
 					// fails.
-					return Regex.IsMatch(pContent, @"[0-9]+") && pContent.Length%2 == 0;
+					return Regex.IsMatch(pContent, @"^[0-9]+$") && pContent.Length%2 == 0;
 				case LlBarcodeType.Postnet:
 					return Regex.IsMatch(pContent, "\\d{5}") || Regex.IsMatch(pContent, "\\d{5}\\|\\d{4}") || Regex.IsMatch(pContent, "\\d{5}\\|\\d{6}");
 				case LlBarcodeType.DP_Identcode:
-					return Regex.IsMatch(pContent, @"\d{2}\.\d{5}\.\d{4}") || Regex.IsMatch(pContent, @"\d{2}\.\d{4}\.\d{5}") || Regex.IsMatch(pContent, @"\d{2}\.\d{3}\.\d{6}");
+					return Regex.IsMatch(pContent, @"^\d{2}\.\d{5}\.\d{4}$") || Regex.IsMatch(pContent, @"^\d{2}\.\d{4}\.\d{5}$") || Regex.IsMatch(pContent, @"^\d{2}\.\d{3}\.\d{6}$");
 				case LlBarcodeType.DP_Leitcode:
-					return Regex.IsMatch(pContent, @"\d{5}\.\d{3}\.\d{3}\.\d{2}");
+					return Regex.IsMatch(pContent, @"^\d{5}\.\d{3}\.\d{3}\.\d{2}$");
 				// Types without a rule are always reported as well-formed, even for null content.
 				default:
 					return true;

@@ -2013,10 +2013,11 @@ namespace evrilix.ListLabel11
 			int hDevMode = (int)printerSettings.GetHdevmode();
 			int lDevMode = _GlobalLock(hDevMode);
 
-			LLException.CheckReturn(_LlSetPrinterInPrinterFile(m_hJob, (int)projectType, projectFile, (int)printerIndex, printerSettings.PrinterName, lDevMode));
+			int ret = _LlSetPrinterInPrinterFile(m_hJob, (int)projectType, projectFile, (int)printerIndex, printerSettings.PrinterName, lDevMode);
 
 			_GlobalUnlock(hDevMode);
 			_GlobalFree(hDevMode);
+			LLException.CheckReturn(ret);
 		}
 
 
@@ -2027,10 +2028,11 @@ namespace evrilix.ListLabel11
 			int hDevMode = (int)printerSettings.GetHdevmode(pageSettings);
 			int lDevMode = _GlobalLock(hDevMode);
 
-			LLException.CheckReturn(_LlSetPrinterInPrinterFile(m_hJob, (int)projectType, projectFile, (int)printerIndex, printerSettings.PrinterName, lDevMode));
+			int ret = _LlSetPrinterInPrinterFile(m_hJob, (int)projectType, projectFile, (int)printerIndex, printerSettings.PrinterName, lDevMode);
 
 			_GlobalUnlock(hDevMode);
 			_GlobalFree(hDevMode);
+			LLException.CheckReturn(ret);
 		}
 
 

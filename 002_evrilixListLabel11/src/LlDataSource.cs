@@ -482,7 +482,7 @@ namespace evrilix.ListLabel11
 		{
 			_Name = (string)item.Key;
 			_Value = item.Value;
-			_Type = item.GetType();
+			_Type = (item.Value != null) ? item.Value.GetType() : null;
 		}
 
 		public string Name

@@ -12,7 +12,7 @@ namespace evrilix.ListLabel11
 	public enum LlDialogBitmapButton
 	{
 		Without_Bitmaps   = 0x2000,		/* use this if no bitmaps should be used */
-		With_Bitmaps        = 0x0001		  /* This is default and you may omit it. */
+		With_Bitmaps        = 0x0000		  /* This is default and you may omit it. */
 	}
 
 	public enum LlDialogFrame

@@ -89,6 +89,10 @@ namespace evrilix.ListLabel11.Tests
 			using (ListLabel ll = new ListLabel())
 			{
 				bool printed = false;
+				MemoryStream bmp = new MemoryStream();
+				new Bitmap(2, 2).Save(bmp, System.Drawing.Imaging.ImageFormat.Bmp);
+				// an embedded picture as a database keeps it: 78 bytes of header, then the bitmap
+				byte[] photo = new byte[78].Concat(bmp.ToArray()).ToArray();
 				System.Data.DataTable nulls = new System.Data.DataTable("T");
 				nulls.Columns.Add("Null", typeof(int));
 				nulls.Rows.Add(DBNull.Value);
@@ -100,6 +104,7 @@ namespace evrilix.ListLabel11.Tests
 					ll.Fields.Add("Day", new DateTime(2024, 3, 1, 6, 0, 0));
 					ll.Fields.Add("Code", new LlBarcode("4006381333931", LlBarcodeType.EAN13));
 					ll.Fields.Add("Logo", new Bitmap(2, 2));
+					ll.Fields.Add("Photo", (object)photo);
 					ll.Fields.AddFromDataRow(nulls.Rows[0]);
 					e.IsLastRecord = printed = !e.IsDesignMode;
 					if (printed)
@@ -109,9 +114,22 @@ namespace evrilix.ListLabel11.Tests
 				string file = Printed.PrintToFile(ll, LlProject.List, project);
 				ll.Fields.Clear();	// the bitmap handle is released through gdi32
 
-				Assert.Equal("Record Text=a b\tNumber=2.5\tFlag=True\tDay=2024-03-01 06:00:00\tCode=4006381333931\tLogo=[Drawing]\tT.Null=",
+				Assert.Equal("Record Text=a b\tNumber=2.5\tFlag=True\tDay=2024-03-01 06:00:00\tCode=4006381333931\tLogo=[Drawing]\tPhoto=[Drawing]\tT.Null=",
 					Printed.Lines(file, "Record ").Single());
 			}
+		}
+
+		[Fact]
+		public void BarcodeContentIsWellformedOnlyWhenAllOfItFitsTheType()
+		{
+			Assert.True(new LlBarcode("400638133393", LlBarcodeType.EAN13).IsWellformed());
+			Assert.False(LlBarcode.IsWellformed("x12|34567|89012", LlBarcodeType.EAN13));
+			Assert.False(LlBarcode.IsWellformed("123456789012345", LlBarcodeType.EAN14));
+			Assert.True(LlBarcode.IsWellformed("0815", LlBarcodeType.MSI));
+			Assert.False(LlBarcode.IsWellformed("A1B", LlBarcodeType.MSI));
+			Assert.True(LlBarcode.IsWellformed("1234", LlBarcodeType.Code2of5_Interleaved));
+			Assert.False(LlBarcode.IsWellformed("AB12", LlBarcodeType.Code2of5_Interleaved));
+			Assert.False(LlBarcode.IsWellformed("123", LlBarcodeType.Code2of5_Interleaved));
 		}
 
 		[Fact]
