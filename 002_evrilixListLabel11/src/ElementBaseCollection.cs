@@ -367,8 +367,10 @@ namespace evrilix.ListLabel11 {
 		/// <param name="name">Name of the element to add</param>
 		/// <param name="value">Value of the element to add</param>
 		public virtual void Add(string name, System.Drawing.Icon value) {
-			// Add() checks type of parameter.
-			Add(name, value.ToBitmap());
+			// Add() checks type of parameter. The bitmap is only needed for its handle.
+			using (Bitmap bm = value.ToBitmap()) {
+				Add(name, bm);
+			}
 		}
 		/// <summary>
 		/// Adds a new element value to the ElementCollection.
@@ -469,6 +471,7 @@ namespace evrilix.ListLabel11 {
 						// bitmap is handed on.
 						Bitmap bm = new Bitmap(MemStream);
 						Add(name, bm);
+						bm.Dispose();
 						MemStream.Close();
 					}
 					else {
