@@ -77,10 +77,10 @@ namespace evrilix.ListLabel11
 		/// <returns>int pnErrcode</returns>
 		int ILLXFunction.SetOption(int nOption, int nValue)
 		{
-			// Only option 1 is handled. Its value is cast to LlLanguage and stored, and it selects
+			// Only the language option is handled. Its value is cast to LlLanguage and stored, and it selects
 			// the type texts used by GetParameterTypeText. Every other option is ignored and still
 			// returns 0.
-			if (nOption == 1)
+			if (nOption == (int)LlxObjectOptions.Language)
 				Language = (LlLanguage)nValue;
 			return 0;
 		}
@@ -213,7 +213,7 @@ namespace evrilix.ListLabel11
 		}
 
 		/// <summary>
-		/// ILXLFunction.GetGroupDescr implementation.
+		/// ILLXFunction.GetGroupDescr implementation.
 		/// </summary>
 		/// <returns>int pnErrcode</returns>
 		int ILLXFunction.GetGroupDescr(string /*BSTR*/ bsGroup, out string /*BSTR* v*/ pbsDescr)
@@ -604,7 +604,7 @@ namespace evrilix.ListLabel11
 
 		#endregion Private Members
 
-		#region Publoc Properties
+		#region Public Properties
 
 		/// <summary>
 		/// Type of the parameter

@@ -738,7 +738,7 @@ namespace evrilix.ListLabel11 {
 			// Read once for all columns. The event args receive its negation.
 			bool Printing = m_LL.Core.IsPrinting;
 			// Without a handler, no column is ever suppressed.
-			bool dim_true = false;
+			bool suppress = false;
 			
 			foreach (DataColumn dc in dt.Columns) {
 				string fieldName;
@@ -759,10 +759,10 @@ namespace evrilix.ListLabel11 {
 					// below checks the replaced value but the type of the original column.
 					fieldName = e.Name;
 					fieldValue = e.Value;
-					dim_true = e.Suppress;
+					suppress = e.Suppress;
 				}
 				
-				if (!dim_true) {
+				if (!suppress) {
 					// A DBNull value is defined as "(NULL)" with a field type taken from the
 					// column's data type. Unlisted types, such as Guid or byte[], fall back to
 					// Text.
@@ -785,16 +785,14 @@ namespace evrilix.ListLabel11 {
 		}//end method
 		internal void AddFromDataRow(DataRow value, AutoDefineElementHandler AutoDefineElements) {
 			// The table name is the prefix. An empty table name gives unprefixed field names.
-			string Prefix = value.Table.TableName;
-			AddFromDataRow(value, Prefix, AutoDefineElements);
+			AddFromDataRow(value, value.Table.TableName, AutoDefineElements);
 		}
 		/// <summary>
 		/// Adds the contents of a DataRow object to the ElementCollection.
 		/// </summary>
 		/// <param name="value">The DataRow to add</param>
 		public virtual void AddFromDataRow(DataRow value) {
-			string Prefix = value.Table.TableName;
-			AddFromDataRow(value, Prefix, null);
+			AddFromDataRow(value, value.Table.TableName, null);
 		}
 		/// <summary>
 		/// Adds the contents of a DataRow object to the ElementCollection with a specified prefix.
@@ -841,7 +839,7 @@ namespace evrilix.ListLabel11 {
 			return t.TotalDays + t2.TotalSeconds / 86400;
 		}
 		/// <summary>
-		/// Deletes GSI objects stored for subsequent delete operations.
+		/// Deletes GDI objects stored for subsequent delete operations.
 		/// </summary>
 		protected virtual void DeleteGDIObjects() {
 			// Both generations are deleted and then both tables are emptied, so later adds start
@@ -856,9 +854,9 @@ namespace evrilix.ListLabel11 {
 			m_GDIObjectsPrev.Clear();
 		}
 		/// <summary>
-		/// Deletes a single GSI object.
+		/// Deletes a single GDI object.
 		/// </summary>
-		/// <param name="hObject">Handle of the GSI object</param>
+		/// <param name="hObject">Handle of the GDI object</param>
 		protected virtual void DeleteGDIObject(IntPtr hObject) {
 			// The kind is checked first because bitmaps and metafiles need different delete calls.
 			// Handles of any other type, or invalid handles (type 0), are left alone.
@@ -876,10 +874,10 @@ namespace evrilix.ListLabel11 {
 			}
 		}
 		/// <summary>
-		/// Adds a GSI object.
+		/// Adds a GDI object.
 		/// </summary>
 		/// <param name="name">Name of the element</param>
-		/// <param name="hObject">Handle of the GSI object</param>
+		/// <param name="hObject">Handle of the GDI object</param>
 		protected virtual void AddGDIObject(string name, IntPtr hObject) {
 			// When a name is redefined, its current handle moves to the previous slot and the
 			// handle before that is deleted. At most two handles per name live at once. E.g. a

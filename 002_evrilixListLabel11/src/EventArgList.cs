@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace evrilix.ListLabel11
 {
 	// ------------------------------------------------
-	// usr elements
+	// define elements
 	// ------------------------------------------------
 
 	/// <summary>
@@ -70,7 +70,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// uot elements
+	// user objects
 	// ------------------------------------------------
 
 	/// <summary>
@@ -157,7 +157,7 @@ namespace evrilix.ListLabel11
 	
 	
 	// ------------------------------------------------
-	// qmb elements
+	// help and menus
 	// ------------------------------------------------
 
 	/// <summary>
@@ -277,7 +277,7 @@ namespace evrilix.ListLabel11
   
 
 	// ------------------------------------------------
-	// qvb elements
+	// viewer buttons
 	// ------------------------------------------------
 
 	/// <summary>
@@ -347,7 +347,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// evb elements
+	// variable help text and expression errors
 	// ------------------------------------------------
 
 	/// <summary>
@@ -399,7 +399,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// uof elements
+	// evaluate
 	// ------------------------------------------------
 
 	/// <summary>
@@ -451,7 +451,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// ucd elements
+	// device context properties
 	// ------------------------------------------------
 
 	/// <summary>
@@ -476,7 +476,7 @@ namespace evrilix.ListLabel11
 		{
 			get { return (IntPtr)_CallbackData.hDC; }
 			// The handle is stored in a 32-bit int field of the callback structure.
-			set { _CallbackData.hDC = (int)(IntPtr)value; }
+			set { _CallbackData.hDC = (int)value; }
 		}
 	}
 
@@ -501,7 +501,7 @@ namespace evrilix.ListLabel11
 		public IntPtr Handle
 		{
 			get { return (IntPtr)_CallbackData.hDC; }
-			set { _CallbackData.hDC = (int)(IntPtr)value; }
+			set { _CallbackData.hDC = (int)value; }
 		}
 	}
 
@@ -526,13 +526,13 @@ namespace evrilix.ListLabel11
 		public IntPtr Handle
 		{
 			get { return (IntPtr)_CallbackData.hDC; }
-			set { _CallbackData.hDC = (int)(IntPtr)value; }
+			set { _CallbackData.hDC = (int)value; }
 		}
 	}
 
 
 	// ------------------------------------------------
-	// ulm elements
+	// info meter
 	// ------------------------------------------------
 
 	/// <summary>
@@ -572,7 +572,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// utl elements
+	// table lines and fields
 	// ------------------------------------------------
 
 	/// <summary>
@@ -607,10 +607,7 @@ namespace evrilix.ListLabel11
 		{
 			get
 			{
-				// Converts the callback's RECT to a Rectangle through the explicit conversion
-				// operator.
-				Rectangle rc = (Rectangle)_CallbackData.rcPaint;
-				return rc;
+				return (Rectangle)_CallbackData.rcPaint;
 			}
 		}
 
@@ -679,7 +676,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// ugw elements
+	// project, page and object drawing
 	// ------------------------------------------------
 
 	/// <summary>
@@ -815,7 +812,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// uhp elements
+	// host printer
 	// ------------------------------------------------
 
 	/// <summary>
@@ -854,7 +851,7 @@ namespace evrilix.ListLabel11
 		{
 			get { return (IntPtr)_CallbackData.hDC; }
 			// The handle is stored as a 32-bit int in the callback structure.
-			set { _CallbackData.hDC = (int)(IntPtr)value; }
+			set { _CallbackData.hDC = (int)value; }
 		}
 
 		/// <summary/>
@@ -904,7 +901,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// uad elements
+	// auto define element
 	// ------------------------------------------------
 
 	/// <summary>
@@ -962,7 +959,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// uen elements
+	// auto define new line
 	// ------------------------------------------------
 
 	/// <summary>
@@ -984,7 +981,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// uep elements
+	// auto define new page
 	// ------------------------------------------------
 
 	/// <summary>
@@ -1006,7 +1003,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// vcb elements
+	// print job info
 	// ------------------------------------------------
 
 	/// <summary>
@@ -1048,7 +1045,7 @@ namespace evrilix.ListLabel11
 
 
 	// ------------------------------------------------
-	// uot elements
+	// auto define data item
 	// ------------------------------------------------
 
 	/// <summary>
