@@ -338,8 +338,7 @@ namespace evrilix.ListLabel11
 			// month, four of year. Padding keeps single-digit days in place, since a seven-digit
 			// number gains a leading zero.
 			string s = myDate.ToString("00000000");
-			DateTime retVal = new DateTime(int.Parse(s.Substring(4,4)), int.Parse(s.Substring(2,2)), int.Parse(s.Substring(0,2)));
-			return retVal;
+			return new DateTime(int.Parse(s.Substring(4,4)), int.Parse(s.Substring(2,2)), int.Parse(s.Substring(0,2)));
 		}
 
 		/// <summary>
@@ -350,8 +349,7 @@ namespace evrilix.ListLabel11
 		/// </summary>
 		private int GeneralLlCallback(short nMsg, IntPtr lParam, int lUserParam)
 		{
-			short nMessageType = nMsg;
-			switch (nMessageType)
+			switch (nMsg)
 			{
 				case 0: // draw user object
 					// Runs when either the general event or a per-name handler exists, so
@@ -475,7 +473,7 @@ namespace evrilix.ListLabel11
 				case 31: // enable menu
 					if (EnableMenu != null)
 					{
-						EnableMenuEventArgs e = new EnableMenuEventArgs((IntPtr)lParam, new DesignerWindow());
+						EnableMenuEventArgs e = new EnableMenuEventArgs(lParam, new DesignerWindow());
 						OnEnableMenu( e);
 					}
 					break;
@@ -483,7 +481,7 @@ namespace evrilix.ListLabel11
 				case 32: // modify menu
 					if (ModifyMenu != null)
 					{
-						ModifyMenuEventArgs e = new ModifyMenuEventArgs((IntPtr)lParam,new DesignerWindow());
+						ModifyMenuEventArgs e = new ModifyMenuEventArgs(lParam,new DesignerWindow());
 						OnModifyMenu( e);
 					}
 					break;
@@ -1193,11 +1191,11 @@ namespace evrilix.ListLabel11
 		/// <returns></returns>
 		protected double DateToJulian(DateTime myDate)
 		{
-			DateTime o = new DateTime(1899, 12, 30, 0, 0, 0);
-			DateTime ord = new DateTime(myDate.Year, myDate.Month, myDate.Day, 0, 0, 0);
-			TimeSpan diff = ord - o;
-			TimeSpan sec = myDate - ord;
-			return (diff.TotalDays + (sec.TotalSeconds / 86400));
+			DateTime oleEpoch = new DateTime(1899, 12, 30, 0, 0, 0);
+			DateTime dateOnly = new DateTime(myDate.Year, myDate.Month, myDate.Day, 0, 0, 0);
+			TimeSpan diff = dateOnly - oleEpoch;
+			TimeSpan timeOfDay = myDate - dateOnly;
+			return (diff.TotalDays + (timeOfDay.TotalSeconds / 86400));
 		}
 
 		/// <summary>
@@ -1211,31 +1209,31 @@ namespace evrilix.ListLabel11
 		/// </summary>
 		protected void UpdateDlgboxMode()
 		{
-			int listlabelUIMode;
-			int uIMode = 10;
+			int uiStyle;
+			int dlgboxMode = 10;
 			switch (m_DialogMode)
 			{
 				// The two named styles use base value 10 plus a UI style id. Any other mode passes
 				// its own enum value as the base and UI style 0. For example, Office2003 gives UI
 				// style 1 and 10 OR frame, 3D-text and button flags.
 				case LlDialogMode.Visual_Studio_2005:
-					listlabelUIMode = 2;
+					uiStyle = 2;
 					break;
 
 				case LlDialogMode.Office2003:
-					listlabelUIMode = 1;
+					uiStyle = 1;
 					break;
 					
 				default:
-                    listlabelUIMode = 0;
-					uIMode = (int) m_DialogMode;
+                    uiStyle = 0;
+					dlgboxMode = (int) m_DialogMode;
 					break;
 			}
 
-			uIMode = uIMode | (int) m_DialogFrame | (int) m_Dialog3DText | (int) m_DialogButtons;
+			dlgboxMode = dlgboxMode | (int) m_DialogFrame | (int) m_Dialog3DText | (int) m_DialogButtons;
 
-			Core.LlSetDlgboxMode(uIMode);
-			Core.LlSetOption(LlOption.UIStyle, listlabelUIMode);
+			Core.LlSetDlgboxMode(dlgboxMode);
+			Core.LlSetOption(LlOption.UIStyle, uiStyle);
 
 		}
 
@@ -1248,8 +1246,7 @@ namespace evrilix.ListLabel11
 		{
 			// The mask keeps the result in 0..0xFFFF after the shift; for example, 0x12345678
 			// gives 0x1234.
-			int retVal = (((Value >> 16) & 0xffff));
-		return retVal;
+			return (((Value >> 16) & 0xffff));
 		}
 
 		/// <summary>
@@ -1570,15 +1567,15 @@ namespace evrilix.ListLabel11
 					// reset the PrintPreviewControl
 					if (ppc.Document != null)
 					{
-						((PrintDocument)ppc.Document).Dispose();
+						ppc.Document.Dispose();
 					}
 				}
 				else
 				{
-					ListLabelPreviewControl ppc2 = PreviewControl as ListLabelPreviewControl;
-					if (ppc2 != null)
+					ListLabelPreviewControl llPreviewControl = PreviewControl as ListLabelPreviewControl;
+					if (llPreviewControl != null)
 					{
-						ppc2.FileName = "";
+						llPreviewControl.FileName = "";
 					}
 				}
 
@@ -1691,7 +1688,7 @@ namespace evrilix.ListLabel11
 				// Destination 2 from the options dialog is treated as preview; for the preview
 				// control, the mode already decides.
 				if (printMode != LlPrintMode.PreviewControl)
-					bPreview = (Core.LlPrintGetOption(LlPrintOption.Dialog_Destination) == 2);
+					bPreview = (Core.LlPrintGetOption(LlPrintOption.Dialog_Destination) == (int)LlDestination.Preview);
 				
 				if (bOnlyVariables)
 				{
@@ -1844,7 +1841,7 @@ namespace evrilix.ListLabel11
 						// A -998 result breaks out with bRestart set. The outer loop then calls
 						// LlPrint again and resubmits the same row without raising the define
 						// events.
-						bCanceled = (Core.LlPrintFields() == -998);
+						bCanceled = (Core.LlPrintFields() == (int)LlError.LL_WRN_REPEAT_DATA);
 
 						if (! bRestart)
 						{
@@ -1879,7 +1876,7 @@ namespace evrilix.ListLabel11
 						{
 							do
 							{
-							} while (Core.LlPrintFieldsEnd() == -998);
+							} while (Core.LlPrintFieldsEnd() == (int)LlError.LL_WRN_REPEAT_DATA);
 
 							Core.LlPrintResetProjectState();
 
@@ -1904,11 +1901,11 @@ namespace evrilix.ListLabel11
 				// completes.
 				do
 				{
-				} while (Core.LlPrintFieldsEnd() == -998);  
+				} while (Core.LlPrintFieldsEnd() == (int)LlError.LL_WRN_REPEAT_DATA);  
 
 			}
 
-			// Finish print job "E" here
+			// Finish the print job here
 			Core.LlPrintEnd();
 
 			// reset auto multipage and delay header options to original definitions
@@ -1930,8 +1927,8 @@ namespace evrilix.ListLabel11
 				string sLlFile = Path.ChangeExtension( projectFile, ".ll");
 				if (tempPath != "")
 				{
-					string other = Path.GetFileName(sLlFile);
-					sLlFile = Path.Combine(tempPath, other);
+					string fileName = Path.GetFileName(sLlFile);
+					sLlFile = Path.Combine(tempPath, fileName);
 				}
 
 				// Each supported preview target type gets the file; any other object is left
@@ -1948,15 +1945,15 @@ namespace evrilix.ListLabel11
 					{
 						ppd.Document = new ListLabelDocument(new PreviewFile(sLlFile, true));
 					}
-					ListLabelDocument llppc = PreviewControl as ListLabelDocument;
-					if (llppc != null)
+					ListLabelDocument llDocument = PreviewControl as ListLabelDocument;
+					if (llDocument != null)
 					{
-						llppc.PreviewFile = new PreviewFile(sLlFile, true);
+						llDocument.PreviewFile = new PreviewFile(sLlFile, true);
 					}
-					ListLabelPreviewControl llppc2 = PreviewControl as ListLabelPreviewControl;
-					if ((llppc2 != null))
+					ListLabelPreviewControl llPreviewControl = PreviewControl as ListLabelPreviewControl;
+					if ((llPreviewControl != null))
 					{
-						llppc2.FileName = sLlFile;
+						llPreviewControl.FileName = sLlFile;
 					}
 				}
 			}
@@ -2843,8 +2840,7 @@ namespace evrilix.ListLabel11
 				int top = Core.LlGetOption(LlOption.Preview_RectTop);
 				int width = Core.LlGetOption(LlOption.Preview_RectWidth);
 				int height = Core.LlGetOption(LlOption.Preview_RectHeight);
-				Rectangle rect = new Rectangle(left, top, width, height);
-				return rect;
+				return new Rectangle(left, top, width, height);
 			}
 			set
 			{
@@ -3141,7 +3137,7 @@ namespace evrilix.ListLabel11
 				// Each root table gets an equal share of the progress bar. For example, with 2
 				// root tables, record 10 of 40 in table 2 gives 50 + 12 = 62, since 12.5 rounds to
 				// even. Only level 0 updates the box.
-				int nReportTotalPercent = System.Convert.ToInt32(100 / Core.LlPrintDbGetRootTableCount());
+				int nPercentPerRootTable = 100 / Core.LlPrintDbGetRootTableCount();
 				int nTotalRecordsThisTable = view.Count;
 
 				IEnumerator myEnumerator = view.GetEnumerator();
@@ -3155,7 +3151,7 @@ namespace evrilix.ListLabel11
 
 					if (Level == 0)
 					{
-						int nProgress = nReportTotalPercent * (CurrentTableNo - 1) + System.Convert.ToInt32((double)nRecordCount / nTotalRecordsThisTable * nReportTotalPercent);
+						int nProgress = nPercentPerRootTable * (CurrentTableNo - 1) + System.Convert.ToInt32((double)nRecordCount / nTotalRecordsThisTable * nPercentPerRootTable);
 						Core.LlPrintSetBoxText(sPrintBoxInfo, nProgress);
 
 					}
@@ -3165,7 +3161,7 @@ namespace evrilix.ListLabel11
 
 					// A -998 result starts a new page, with the new-page and new-line events, and
 					// resubmits the row until it is accepted.
-					while (retVal == -998)
+					while (retVal == (int)LlError.LL_WRN_REPEAT_DATA)
 					{
 						OnAutoDefineNewPage(new AutoDefineNewPageEventArgs(false));
 						Core.LlPrint();
@@ -3209,7 +3205,7 @@ namespace evrilix.ListLabel11
 
 			retVal = Core.LlPrintFieldsEnd();
 
-			while (retVal == -998)
+			while (retVal == (int)LlError.LL_WRN_REPEAT_DATA)
 			{
 				OnAutoDefineNewPage(new AutoDefineNewPageEventArgs(false));
 				retVal = Core.LlPrintFieldsEnd();
@@ -3297,14 +3293,14 @@ namespace evrilix.ListLabel11
 
 						if (Core.LlPrintIsFieldUsed(label + "*") || Core.LlPrintIsVariableUsed(label + "*"))
 						{
-							DataRow row = Row.GetParentRow(Relation);
+							DataRow parentRow = Row.GetParentRow(Relation);
 							// A child row without a parent gets a blank schema row, so the
 							// parent's fields are still declared.
-							if (row == null)
+							if (parentRow == null)
 							{
-								row = GetSchemaRow( Relation.ParentTable);
+								parentRow = GetSchemaRow( Relation.ParentTable);
 							}
-							DefineData(row, label, Level, RecursionLevel + 1);
+							DefineData(parentRow, label, Level, RecursionLevel + 1);
 						}
 					}
 				}
@@ -3514,8 +3510,7 @@ namespace evrilix.ListLabel11
 						}
 						else
 						{
-							DataTable dt1 = relation.ChildTable;
-							DataView view = m_oDataViewManager.CreateDataView(dt1);
+							DataView view = m_oDataViewManager.CreateDataView(relation.ChildTable);
 							if (view.Count != 0)
 							{
 								DefineData(view[0].Row, 1);
@@ -3629,17 +3624,17 @@ namespace evrilix.ListLabel11
 					// reset the PrintPreviewControl
 					if (ppc.Document != null)
 					{
-						((PrintDocument)ppc.Document).Dispose();
+						ppc.Document.Dispose();
 					}
 				}
 				else
 				{
-					ListLabelPreviewControl ppc2 = PreviewControl as ListLabelPreviewControl;
+					ListLabelPreviewControl llPreviewControl = PreviewControl as ListLabelPreviewControl;
 
 
-					if (ppc2 != null)
+					if (llPreviewControl != null)
 					{
-						ppc2.FileName = "";
+						llPreviewControl.FileName = "";
 					}
 				}
 			}
@@ -3709,7 +3704,7 @@ namespace evrilix.ListLabel11
 				Core.LlPrintSetOption(LlPrintOption.StartPage, 1);
 				// destination might be others than print folders
 				if (printMode != LlPrintMode.PreviewControl)
-					bPreview = (Core.LlPrintGetOption(LlPrintOption.Dialog_Destination) == 2);
+					bPreview = (Core.LlPrintGetOption(LlPrintOption.Dialog_Destination) == (int)LlDestination.Preview);
 			}
 			
 			string sPrinterName="", sPrinterPort="";
@@ -3827,7 +3822,7 @@ namespace evrilix.ListLabel11
 				myRowMaster = (DataRowView)rowEnumMaster.Current;
 				// For example, master 3 of 12 gives 25 percent.
 				int nProgress = Convert.ToInt32((double)nCurrentRecord / nTotalRecords * 100);
-				Core.LlPrintSetBoxText(sPrintBoxInfo, (int) nProgress);
+				Core.LlPrintSetBoxText(sPrintBoxInfo, nProgress);
 				Core.LlPrintResetProjectState();
 				DefineData(myRowMaster.Row, 0);
 
@@ -3838,7 +3833,7 @@ namespace evrilix.ListLabel11
 				}
 			}
 
-			// Finish print job "E" here
+			// Finish the print job here
 			Core.LlPrintEnd(0);
 
 			// show preview  
@@ -3852,8 +3847,8 @@ namespace evrilix.ListLabel11
 				string sLlFile = Path.ChangeExtension( sProjectFile, ".ll");
 				if (tempPath != "")
 				{
-					string other = Path.GetFileName(sLlFile);
-					sLlFile = Path.Combine(tempPath, other);
+					string fileName = Path.GetFileName(sLlFile);
+					sLlFile = Path.Combine(tempPath, fileName);
 				}
 
 				if (PreviewControl != null)
@@ -3868,15 +3863,15 @@ namespace evrilix.ListLabel11
 					{
 						ppd.Document = new ListLabelDocument(new PreviewFile(sLlFile, true));
 					}
-					ListLabelDocument llppc = PreviewControl as ListLabelDocument;
-					if (llppc != null)
+					ListLabelDocument llDocument = PreviewControl as ListLabelDocument;
+					if (llDocument != null)
 					{
-						llppc.PreviewFile = new PreviewFile(sLlFile, true);
+						llDocument.PreviewFile = new PreviewFile(sLlFile, true);
 					}
-					ListLabelPreviewControl llppc2 = PreviewControl as ListLabelPreviewControl;
-					if ((llppc2 != null))
+					ListLabelPreviewControl llPreviewControl = PreviewControl as ListLabelPreviewControl;
+					if ((llPreviewControl != null))
 					{
-						llppc2.FileName = sLlFile;
+						llPreviewControl.FileName = sLlFile;
 					}
 				}
 
@@ -4388,13 +4383,13 @@ namespace evrilix.ListLabel11
 							if (bMoveNext)
 							{
 								// Print now to have pagebreaks finished 
-								while (Core.LlPrintFields() == -998)
+								while (Core.LlPrintFields() == (int)LlError.LL_WRN_REPEAT_DATA)
 								{
 									OnAutoDefineNewPage(new AutoDefineNewPageEventArgs(e.IsDesignMode));
 									Core.LlPrint();
 								}
 
-								while (Core.LlPrintFieldsEnd() == -998)
+								while (Core.LlPrintFieldsEnd() == (int)LlError.LL_WRN_REPEAT_DATA)
 								{
 									OnAutoDefineNewPage(new AutoDefineNewPageEventArgs(e.IsDesignMode));
 								}
@@ -4448,7 +4443,7 @@ namespace evrilix.ListLabel11
 			{
 				LlDataRecord myRecord = (LlDataRecord)m_MasterSourceEnumerator.Current;
 				DefineRecord(isDesignMode, asFields, myRecord, progressPercent);
-				LlDataSource parentsrc = (LlDataSource)myRecord.GetParentRows();
+				LlDataSource parentsrc = myRecord.GetParentRows();
 				if (parentsrc != null)
 				{
 					foreach (LlDataRecord parentrecord in parentsrc)
@@ -4514,7 +4509,7 @@ namespace evrilix.ListLabel11
 					{
 						if (bPrint)
 						{
-							while (Core.LlPrintFields() == -998)
+							while (Core.LlPrintFields() == (int)LlError.LL_WRN_REPEAT_DATA)
 							{
 								OnAutoDefineNewPage(new AutoDefineNewPageEventArgs(isDesignMode));
 								Core.LlPrint();

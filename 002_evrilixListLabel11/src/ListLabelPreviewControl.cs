@@ -404,7 +404,7 @@ namespace evrilix.ListLabel11
 			}
 			else
 			{
-				return -18;
+				return (int)LlError.LL_ERR_PARAMETER;
 			}
 		}
 

@@ -780,7 +780,7 @@ namespace evrilix.ListLabel11
 		{
 			// m_Parent stays null, so the parent hooks (LLX base updates and callback removal) are
 			// skipped for this instance.
-			InitThreadHelperForm();
+			LoadExtensionLibraries();
 		}
 
 		/// <summary>
@@ -789,7 +789,7 @@ namespace evrilix.ListLabel11
 		public LlCore(ListLabel parent)
 		{
 			m_Parent = parent;
-			InitThreadHelperForm();
+			LoadExtensionLibraries();
 		}
 
 
@@ -844,14 +844,14 @@ namespace evrilix.ListLabel11
 			// When the engine answers -101, each LlLanguage value is tried in declaration order
 			// and the first result other than -101 is kept. If every value gives -101, m_hJob
 			// keeps -101 and goes to CheckReturn.
-			if (m_hJob == -101)
+			if (m_hJob == (int)LlError.LL_ERR_NO_LANG_DLL)
 			{
 				string[] vals = Enum.GetNames(typeof(LlLanguage));
 				foreach (string s in vals)
 				{
 					language = (int)(LlLanguage)Enum.Parse(typeof(LlLanguage), s);
 					m_hJob = _LlJobOpen(language);
-					if (m_hJob != -101)
+					if (m_hJob != (int)LlError.LL_ERR_NO_LANG_DLL)
 						break;
 				}
 			}
@@ -864,7 +864,7 @@ namespace evrilix.ListLabel11
 			m_hJob = _LlJobOpenLCID(LCID);
 			// On -101 this falls back to LlJobOpen(-1), which can go on to the language loop. Any
 			// other result is stored without CheckReturn.
-			if (m_hJob == -101)
+			if (m_hJob == (int)LlError.LL_ERR_NO_LANG_DLL)
 				LlJobOpen(-1);
 		}
 
@@ -985,14 +985,14 @@ namespace evrilix.ListLabel11
 			int ret = _LlPrint(m_hJob);
 			// On -99 or -1000 an active job is ended before CheckReturn sees the result, so the
 			// printing flag and pending file are reset whether or not CheckReturn then throws.
-			if (ret == -99 || ret == -1000)
+			if (ret == (int)LlError.LL_ERR_USER_ABORTED || ret == -1000)
 			{
 				if (m_bPrintingActive) LlPrintEnd(0);
 			}
 
 			// Only a result of -998 makes this return false; every other value that gets through
 			// CheckReturn returns true.
-			return LLException.CheckReturn(ret) != -998;
+			return LLException.CheckReturn(ret) != (int)LlError.LL_WRN_REPEAT_DATA;
 		}
 
 
@@ -1043,7 +1043,7 @@ namespace evrilix.ListLabel11
 			// Any non-zero result except -998 and -996 ends an active job before the result is
 			// checked. Those two values leave the job open for further calls.
 			if (ret != 0 &&
-				ret != -998 &&
+				ret != (int)LlError.LL_WRN_REPEAT_DATA &&
                 ret != -996 && 
                 m_bPrintingActive)
 				LlPrintEnd(0);
@@ -1056,7 +1056,7 @@ namespace evrilix.ListLabel11
 			int ret = _LlPrintFieldsEnd(m_hJob);
 			// Same end-on-error rule as LlPrintFields: -998 and -996 keep the job open.
 			if (ret != 0 &&
-				ret != -998 &&
+				ret != (int)LlError.LL_WRN_REPEAT_DATA &&
 				ret != -996 && 
 				m_bPrintingActive)
 				LlPrintEnd(0);
@@ -1115,7 +1115,7 @@ namespace evrilix.ListLabel11
 			int ret = _LlPrintOptionsDialog(m_hJob, windowHandle, text);
 			// Only -99 ends the job here; other failures leave it open and go straight to
 			// CheckReturn.
-			if (ret == -99 && m_bPrintingActive)
+			if (ret == (int)LlError.LL_ERR_USER_ABORTED && m_bPrintingActive)
 				LlPrintEnd(0);
 			LLException.CheckReturn(ret);
 		}
@@ -1445,7 +1445,7 @@ namespace evrilix.ListLabel11
 		{
 			int ret = _LlPrintOptionsDialogTitle(m_hJob, windowHandle, title, text);
 			// Same rule as LlPrintOptionsDialog: only -99 ends an active job.
-			if (ret == -99 && m_bPrintingActive == true)
+			if (ret == (int)LlError.LL_ERR_USER_ABORTED && m_bPrintingActive == true)
 				LlPrintEnd(0);
 			LLException.CheckReturn(ret);
 		}
@@ -1522,8 +1522,7 @@ namespace evrilix.ListLabel11
 		public decimal LlGetSumVariableContents(string name)
 		{
 			StringBuilder Buf = new StringBuilder(m_BufferSize);
-			int ret = _LlGetSumVariableContents(m_hJob, name, Buf, Buf.Capacity);
-			LLException.CheckReturn(ret);
+			LLException.CheckReturn(_LlGetSumVariableContents(m_hJob, name, Buf, Buf.Capacity));
 			// decimal.Parse uses the current thread culture, so under a culture whose decimal
 			// separator is ',' the text "1234.50" is not read as 1234.5. An empty buffer throws
 			// FormatException.
@@ -1760,14 +1759,14 @@ namespace evrilix.ListLabel11
 			int ret = _LsMailJobOpen(language);
 			// Same language loop as LlJobOpen. The result is returned unchecked, including -101
 			// when no language is accepted.
-			if (ret == -101)
+			if (ret == (int)LlError.LL_ERR_NO_LANG_DLL)
 			{
 				string[] vals = Enum.GetNames(typeof(LlLanguage));
 				foreach (string s in vals)
 				{
 					language = (int)(LlLanguage)Enum.Parse(typeof(LlLanguage), s);
 					ret = _LsMailJobOpen(language);
-					if (ret != -101)
+					if (ret != (int)LlError.LL_ERR_NO_LANG_DLL)
 						break;
 				}
 			}
@@ -1875,9 +1874,9 @@ namespace evrilix.ListLabel11
 
 		public string LlXGetParameter(LlExtensionType extensionType, string extensionName, string name)
 		{
-			StringBuilder bufferB = new StringBuilder(m_BufferSize);
-			LLException.CheckReturn(_LlXGetParameter(m_hJob, (int)extensionType, extensionName, name, bufferB, bufferB.Capacity));
-			return bufferB.ToString();
+			StringBuilder buffer = new StringBuilder(m_BufferSize);
+			LLException.CheckReturn(_LlXGetParameter(m_hJob, (int)extensionType, extensionName, name, buffer, buffer.Capacity));
+			return buffer.ToString();
 		}
 
 
@@ -2336,12 +2335,12 @@ namespace evrilix.ListLabel11
 		#endregion
 
 
-		#region ThreadHelperForm
+		#region extension libraries
 		/// <summary>
 		/// Runs from both constructors, before any engine job is opened, and keeps the process
 		/// floating-point control word unchanged across the library loads.
 		/// </summary>
-		private void InitThreadHelperForm()
+		private void LoadExtensionLibraries()
 		{
 			// _controlfp with a zero mask only reads the floating-point control word and changes
 			// nothing, so this saves the word as it was before any extension library is loaded.
