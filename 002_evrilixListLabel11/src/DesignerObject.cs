@@ -93,7 +93,7 @@ namespace evrilix.ListLabel11
 					break;
 				//Retrieve the DC for ourselves
 				case LlxObjectOptions.PrinterDC:
-					m_refhDC = (IntPtr) nValue;
+					m_refhDC = nValue;
 				break;
 			}
 			return 0;
@@ -173,13 +173,13 @@ namespace evrilix.ListLabel11
 		int ILLXObject.Clone([MarshalAs(UnmanagedType.IUnknown)] out object ppNewObj)
 		{
 			ppNewObj = MemberwiseClone();
-			DesignerObject dOject = ppNewObj as DesignerObject ;
-			if (dOject != null) 
+			DesignerObject newDesignerObject = ppNewObj as DesignerObject ;
+			if (newDesignerObject != null) 
 			{
-				dOject.m_ObjectProperties = new Hashtable();
+				newDesignerObject.m_ObjectProperties = new Hashtable();
 				foreach (object key in ObjectProperties.Keys)
 				{
-					dOject.ObjectProperties.Add(key, ObjectProperties[key]);
+					newDesignerObject.ObjectProperties.Add(key, ObjectProperties[key]);
 				}
 			}
 			return 0;            
@@ -693,7 +693,7 @@ namespace evrilix.ListLabel11
 
 			public DesignerObjectEnumerator(DesignerObjectCollection mappings)
 			{
-				this.temp = ((IEnumerable)(mappings));
+				this.temp = mappings;
 				this.baseEnumerator = temp.GetEnumerator();
 			}
 

@@ -52,7 +52,7 @@ namespace evrilix.ListLabel11
 			if (_GetObjectType((int)hDC) == 12) // OBJ_ENHMETADC: hDC is an Enhanced Meta-File, set target units to .01mm
 				graphics.ScaleTransform(graphics.DpiX / 2540f, graphics.DpiY / 2540f);
 			else
-				graphics.ScaleTransform((float)(graphicsScreen.DpiX / graphics.DpiX), (float)(graphicsScreen.DpiY / graphics.DpiY));
+				graphics.ScaleTransform(graphicsScreen.DpiX / graphics.DpiX, graphicsScreen.DpiY / graphics.DpiY);
 			graphicsScreen.Dispose();
 
 			// An empty rectangle means no clip is set at all.

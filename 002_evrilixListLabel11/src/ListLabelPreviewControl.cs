@@ -105,7 +105,7 @@ namespace evrilix.ListLabel11
 
 		private void Handle_Created(object sender, EventArgs e)
 		{
-			SendMessage(Handle, (uint) LiPreviewMessage.LL_PVWM_SETCALLBACK, 0, m_cb);  
+			SendMessage(Handle, (uint) LlPreviewMessage.LL_PVWM_SETCALLBACK, 0, m_cb);  
 
 			//just in case these properties were set before the control was created:
 			FileName = FileName;
@@ -151,12 +151,12 @@ namespace evrilix.ListLabel11
 				{
 					// Before the window exists, Handle_Created loads the file.
 					if (this.IsHandleCreated)
-						SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_LOAD, 0, value);
+						SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_LOAD, 0, value);
 
 					//only delete when is enabled, and never the file that is now shown
 					if (sOldFileName != string.Empty && sOldFileName != value)
 					{
-						if ((int) m_CloseMode == 0)
+						if (m_CloseMode == LlPreviewControlCloseMode.DeleteFile)
 						System.IO.File.Delete(sOldFileName);
 					}
 				}
@@ -194,7 +194,7 @@ namespace evrilix.ListLabel11
 				//store SaveAs filename in control
 				if(!this.DesignMode)
 				{
-					SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.SaveAs, value); //8
+					SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.SaveAs, value); //8
 				}
 			}
 		}
@@ -214,7 +214,7 @@ namespace evrilix.ListLabel11
 
 				if(!this.DesignMode)
 				{
-					SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.ShowToolbar, value ? 1:0); 
+					SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.ShowToolbar, value ? 1:0); 
 				}
 			}
 		}
@@ -234,7 +234,7 @@ namespace evrilix.ListLabel11
 
 				if(!this.DesignMode)
 				{
-					SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.ShowThumbnails, value ? 1:0); 
+					SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.ShowThumbnails, value ? 1:0); 
 				}
 			}
 		}
@@ -261,7 +261,7 @@ namespace evrilix.ListLabel11
 				if(!this.DesignMode)
 				{
 					int colorValue = ColorToColorref(value);
-					SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.BackColor, colorValue); //10
+					SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.BackColor, colorValue); //10
 				}
 			}
 		}
@@ -272,13 +272,13 @@ namespace evrilix.ListLabel11
 		{
 			get
 			{
-				return SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0);
+				return SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0);
 			}
 			set
 			{
 				if(!this.DesignMode)
 				{
-					SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_GOTOPAGE, value, 0);
+					SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, value, 0);
 				}
 			}
 		}
@@ -289,7 +289,7 @@ namespace evrilix.ListLabel11
 		{
 			get
 			{
-				return SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_QUERYPAGECOUNT, 0, 0);
+				return SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYPAGECOUNT, 0, 0);
 			}
 		}
 		#endregion
@@ -310,73 +310,73 @@ namespace evrilix.ListLabel11
 		//*********************Toolbar Functions**********************************
 		public void ZoomTimes2()
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_TIMES2, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_TIMES2, 0, 0);
 		}
 
 		public void ZoomRevert()
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_ZOOMREVERT, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_ZOOMREVERT, 0, 0);
 		}
 
 		public void ZoomReset()
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_ZOOMRESET, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_ZOOMRESET, 0, 0);
 		}
 
 		public void PrintCurrentPage(bool showPrintOptions)
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_PRINTCURRENTPAGE, showPrintOptions ? 1:0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_PRINTCURRENTPAGE, showPrintOptions ? 1:0, 0);
 		}
 
 		public void PrintAllPages(bool showPrintOptions)
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_PRINTALLPAGES, showPrintOptions ? 1:0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_PRINTALLPAGES, showPrintOptions ? 1:0, 0);
 		}
 
 		public void GotoFirst()
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_GOTOPAGE, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, 0, 0);
 		}
 
 		public void GotoLast()
 		{
 			int nPageCount;
-			nPageCount = SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_QUERYPAGECOUNT, 0, 0);
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_GOTOPAGE, nPageCount - 1, 0);
+			nPageCount = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYPAGECOUNT, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, nPageCount - 1, 0);
 		}
 
 		public void GotoNext()
 		{
 			int nPageIndex;
-			nPageIndex = SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0);
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_GOTOPAGE, nPageIndex + 1, 0);
+			nPageIndex = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, nPageIndex + 1, 0);
 		}
 
 		public void GotoPrevious()
 		{
 			int nPageIndex;
-			nPageIndex = SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0);
+			nPageIndex = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0);
 			if (nPageIndex > 0) 
 			{
-				SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_GOTOPAGE, nPageIndex - 1, 0);
+				SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, nPageIndex - 1, 0);
 			}
 		}
 
 		public void SetZoom(int percentage)
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_SETZOOM, percentage, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETZOOM, percentage, 0);
 		}
 
 		public void SetOptionString(string option, string value)
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_SETOPTIONSTRING, option, value);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTIONSTRING, option, value);
 		} 
 
 		public string GetOptionString(string option)
 		{
-    		int n = SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_QUERYOPTIONSTRINGSIZE, option, "");
+    		int n = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYOPTIONSTRINGSIZE, option, "");
 			System.Text.StringBuilder sb = new System.Text.StringBuilder(2 * n + 1);
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_GETOPTIONSTRING, option, sb);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GETOPTIONSTRING, option, sb);
 			return sb.ToString();
 		}
 
@@ -400,7 +400,7 @@ namespace evrilix.ListLabel11
 		{
 			if(ShowToolbar)
 			{
-				return SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_QUERYBUTTONENABLED, buttonID, 0);
+				return SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYBUTTONENABLED, buttonID, 0);
 			}
 			else
 			{
@@ -410,13 +410,13 @@ namespace evrilix.ListLabel11
 
 		public void RefreshToolbar()
 		{
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_SETBUTTONSTATES, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETBUTTONSTATES, 0, 0);
 		} 
 
 		public bool CanClose()
 		{
 			int	closeResult;
-			closeResult = SendMessage(this.Handle, (uint) LiPreviewMessage.LL_PVWM_QUERYCAN_EXIT, 0, 0);
+			closeResult = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYCAN_EXIT, 0, 0);
 			if ( closeResult == 1 ) 
 			{
 				return true;
@@ -430,13 +430,13 @@ namespace evrilix.ListLabel11
 		public	void SaveAs()
 		{
 			// Do not check for designmode here we want the default dialog to show up
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_TOOLBUTTON_SAVEAS, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_TOOLBUTTON_SAVEAS, 0, 0);
 		}
 
 		public	void SendTo()
 		{
 			// Do not check for designmode here we want the default dialog to show up
-			SendMessage(this.Handle, (uint) LiPreviewMessage.LL_TOOLBUTTON_SENDTO, 0, 0);
+			SendMessage(this.Handle, (uint) LlPreviewMessage.LL_TOOLBUTTON_SENDTO, 0, 0);
 		}
 		#endregion
 
@@ -452,51 +452,51 @@ namespace evrilix.ListLabel11
 					switch (lParam.ToInt32()) 
 					{
 						// returns the appropriate value of the current buttons in the ButtonState collection
-						case (int) LiPreviewerToolbarButton.LL_BTN_ZOOMTIMES2:
+						case (int) LlPreviewerToolbarButton.LL_BTN_ZOOMTIMES2:
 							// must be cast to -1 because lparam.toint32 of a toolbutton is the actual value + 1 (because 0 is sometimes interpreted as no button)
 							// for the acual value of the hook otions the value isn't changed
 							return((int) ToolbarButtons.ZoomTimes2 - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_ZOOMREVERT:
+						case (int) LlPreviewerToolbarButton.LL_BTN_ZOOMREVERT:
 							return((int) ToolbarButtons.ZoomRevert - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_GOTOFIRST:
+						case (int) LlPreviewerToolbarButton.LL_BTN_GOTOFIRST:
 							return((int) ToolbarButtons.GotoFirst - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_GOTOLAST:
+						case (int) LlPreviewerToolbarButton.LL_BTN_GOTOLAST:
 							return((int) ToolbarButtons.GotoLast - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_GOTOPREV:
+						case (int) LlPreviewerToolbarButton.LL_BTN_GOTOPREV:
 							return((int) ToolbarButtons.GotoPrev - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_GOTONEXT:
+						case (int) LlPreviewerToolbarButton.LL_BTN_GOTONEXT:
 							return((int) ToolbarButtons.GotoNext - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_ZOOMRESET:
+						case (int) LlPreviewerToolbarButton.LL_BTN_ZOOMRESET:
 							return((int) ToolbarButtons.ZoomReset - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_PRINTCURRENTPAGE:
+						case (int) LlPreviewerToolbarButton.LL_BTN_PRINTCURRENTPAGE:
 							return((int) ToolbarButtons.PrintCurrentPage - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_PRINTALLPAGES:
+						case (int) LlPreviewerToolbarButton.LL_BTN_PRINTALLPAGES:
 							return((int) ToolbarButtons.PrintAllPages - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_EXIT:
+						case (int) LlPreviewerToolbarButton.LL_BTN_EXIT:
 							return((int) ToolbarButtons.Exit - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_SENDTO:
+						case (int) LlPreviewerToolbarButton.LL_BTN_SENDTO:
 							return((int) ToolbarButtons.SendTo - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_SAVEAS:
+						case (int) LlPreviewerToolbarButton.LL_BTN_SAVEAS:
 							return((int) ToolbarButtons.SaveAs - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_PRINTTOFAX:
+						case (int) LlPreviewerToolbarButton.LL_BTN_PRINTTOFAX:
 							return((int) ToolbarButtons.PrintToFax - 1);
 						
-						case (int) LiPreviewerToolbarButton.LL_BTN_ZOOMCOMBO:
+						case (int) LlPreviewerToolbarButton.LL_BTN_ZOOMCOMBO:
 							return((int) ToolbarButtons.ZoomCombo - 1);
 
-						case (int) LiPreviewerToolbarButton.LL_BTN_PAGERANGE:
+						case (int) LlPreviewerToolbarButton.LL_BTN_PAGERANGE:
 							return((int) ToolbarButtons.PageRange - 1);
 					}
 					break;

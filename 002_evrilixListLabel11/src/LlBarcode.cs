@@ -75,8 +75,7 @@ namespace evrilix.ListLabel11 {
 		private static string Format(string pContent, LlBarcodeType pBarcodeType) {
 			string result = pContent;
 			try {
-				LlBarcodeType LlBarcodeType = pBarcodeType;
-				switch (LlBarcodeType) {
+				switch (pBarcodeType) {
 					case LlBarcodeType.EAN13:
 						switch (pContent.Length) {
 							case 13:
@@ -149,8 +148,7 @@ namespace evrilix.ListLabel11 {
 		/// <param name="pBarcodeType">Type of the barcode to test</param>
 		/// <returns>true if the format of content is plausible</returns>
 		public static bool IsWellformed(string pContent, LlBarcodeType pBarcodeType) {
-			LlBarcodeType LlBarcodeType = pBarcodeType;
-			switch (LlBarcodeType) {
+			switch (pBarcodeType) {
 				case LlBarcodeType.EAN13:
 					// The patterns are anchored, so the whole content must match; extra
 					// characters around a valid part fail. A null pContent makes Regex.IsMatch

@@ -68,16 +68,16 @@ namespace evrilix.ListLabel11
 			{
 				_IsDataView = true;
 				_IsEnumerable = true;
-				DataViewManager dsm = (DataViewManager)source;
-				if ((member != null) && (dsm.DataSet.Tables[member] != null))
+				DataViewManager dvm = (DataViewManager)source;
+				if ((member != null) && (dvm.DataSet.Tables[member] != null))
 				{
 					// CreateDataView applies the manager's view settings for that table, unlike
 					// the plain DefaultView used for a DataSet.
-					_Source = dsm.CreateDataView(dsm.DataSet.Tables[member]);
+					_Source = dvm.CreateDataView(dvm.DataSet.Tables[member]);
 				}
 				else
 				{
-					_Source = dsm.CreateDataView(dsm.DataSet.Tables[0]);
+					_Source = dvm.CreateDataView(dvm.DataSet.Tables[0]);
 				}
 			}
 			else if (source is IDataReader)

@@ -36,15 +36,15 @@ namespace evrilix.ListLabel11
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            // The engine fills unmanaged memory and reports the byte count in returnValue; only
+            // The engine fills unmanaged memory and reports the byte count in bytesRead; only
             // that many bytes are copied. A count of 0 ends the stream, which makes ReadByte
             // return -1.
             IntPtr buff = Marshal.AllocHGlobal(count);
-            int returnValue;
-            _LlStream.Read(buff, count, out returnValue);
-            Marshal.Copy(buff, buffer, offset, returnValue);
+            int bytesRead;
+            _LlStream.Read(buff, count, out bytesRead);
+            Marshal.Copy(buff, buffer, offset, bytesRead);
             Marshal.FreeHGlobal(buff);
-            return returnValue;
+            return bytesRead;
         }
 
         public override int ReadByte()
@@ -62,8 +62,8 @@ namespace evrilix.ListLabel11
             IntPtr buff = Marshal.AllocHGlobal(count);
             // ILlStream takes a pointer, so the bytes are first copied into unmanaged memory.
             Marshal.Copy(buffer, offset, buff, count);
-            int returnValue;
-            _LlStream.Write(buff, count, out returnValue);
+            int bytesWritten;
+            _LlStream.Write(buff, count, out bytesWritten);
             Marshal.FreeHGlobal(buff);
         }
 

@@ -1,8 +1,7 @@
 namespace evrilix.ListLabel11
 {
 	/// <summary>
-	/// Messages the viewer control sends to ListLabelPreviewControl's callback; the numbers are
-	/// those the Unicode build's preview control handles.
+	/// Messages the viewer control sends to ListLabelPreviewControl's callback.
 	/// </summary>
 	internal enum LlPreviewerCallbackMessage
 	{

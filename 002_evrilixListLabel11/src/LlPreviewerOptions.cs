@@ -1,8 +1,7 @@
 namespace evrilix.ListLabel11
 {
 	/// <summary>
-	/// Option numbers sent as wParam with LiPreviewMessage.LL_PVWM_SETOPTION; the numbers are
-	/// those the Unicode build's preview control sends.
+	/// Option numbers sent as wParam with LlPreviewMessage.LL_PVWM_SETOPTION.
 	/// </summary>
 	internal enum LlPreviewerOptions
 	{

@@ -1,10 +1,9 @@
 namespace evrilix.ListLabel11
 {
 	/// <summary>
-	/// Window messages ListLabelPreviewControl sends to the viewer control. The numbers are the
-	/// literals the Unicode build's preview control sends for the same messages.
+	/// Window messages ListLabelPreviewControl sends to the viewer control.
 	/// </summary>
-	internal enum LiPreviewMessage
+	internal enum LlPreviewMessage
 	{
 		LL_PVWM_LOAD					= 1029,
 		LL_PVWM_SETOPTION				= 1030,

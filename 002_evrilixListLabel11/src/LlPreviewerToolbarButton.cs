@@ -2,10 +2,9 @@ namespace evrilix.ListLabel11
 {
 	/// <summary>
 	/// Toolbar button numbers the viewer control asks about with
-	/// LlPreviewerCallbackMessage.LL_PVWN_REQBUTTONSTATES; the numbers are those the Unicode
-	/// build's preview control answers. ZOOMCOMBO is 125 and PAGERANGE 124.
+	/// LlPreviewerCallbackMessage.LL_PVWN_REQBUTTONSTATES. ZOOMCOMBO is 125 and PAGERANGE 124.
 	/// </summary>
-	internal enum LiPreviewerToolbarButton
+	internal enum LlPreviewerToolbarButton
 	{
 		LL_BTN_ZOOMTIMES2		= 100,
 		LL_BTN_ZOOMREVERT		= 101,
