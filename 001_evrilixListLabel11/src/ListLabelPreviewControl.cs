@@ -92,7 +92,7 @@ namespace evrilix.ListLabel11 {
 
     private void Handle_Created(object sender, EventArgs e) {
       // Install Callback
-      SendMessage(this.Handle, 1067u, 0, this.m_cb);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETCALLBACK, 0, this.m_cb);
 
       // Initialize to constructor values
       FileName = FileName;
@@ -126,7 +126,7 @@ namespace evrilix.ListLabel11 {
         if (!this.DesignMode) {
           // Before the window exists, Handle_Created loads the file.
           if (this.IsHandleCreated)
-            SendMessage(this.Handle, 1029u, 0, value);
+            SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_LOAD, 0, value);
           if ((lastFileName != string.Empty) && (lastFileName != value) && (this.CloseMode == LlPreviewControlCloseMode.DeleteFile))
             File.Delete(lastFileName);
         }
@@ -151,7 +151,7 @@ namespace evrilix.ListLabel11 {
 
         if (!this.DesignMode) {
           // Give control the suggested file name...
-          SendMessage(this.Handle, 1030u, 8, value);
+          SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.SaveAs, value);
         }
       }
     }
@@ -165,7 +165,7 @@ namespace evrilix.ListLabel11 {
         this.m_bShowToolbar = value;
 
         if (!this.DesignMode)
-          SendMessage(this.Handle, 1030u, 2, (value) ? 1 : 0);
+          SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.ShowToolbar, (value) ? 1 : 0);
       }
     }
 
@@ -178,7 +178,7 @@ namespace evrilix.ListLabel11 {
         this.m_bShowThumbnails = value;
 
         if (!this.DesignMode)
-          SendMessage(this.Handle, 1030u, 3, (value) ? 1 : 0);
+          SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.ShowThumbnails, (value) ? 1 : 0);
       }
     }
 
@@ -195,7 +195,7 @@ namespace evrilix.ListLabel11 {
 
         if (!this.DesignMode) {
           int clr = ColorToColorref(value);
-          SendMessage(this.Handle, 1030u, 10, clr);
+          SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTION, (int) LlPreviewerOptions.BackColor, clr);
         }
       }
     }
@@ -203,17 +203,17 @@ namespace evrilix.ListLabel11 {
     [BrowsableAttribute(false)]
     [Description("Current page.")]
     public int CurrentPage {
-      get { return SendMessage(this.Handle, 1045u, 0, 0); }
+      get { return SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0); }
       set {
         if (!this.DesignMode)
-          SendMessage(this.Handle, 1044u, value, 0);
+          SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, value, 0);
       }
     }
 
     [BrowsableAttribute(false)]
     [Description("Total page count.")]
     public int PageCount {
-      get { return SendMessage(this.Handle, 1046u, 0, 0); }
+      get { return SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYPAGECOUNT, 0, 0); }
     }
     #endregion
 
@@ -227,57 +227,57 @@ namespace evrilix.ListLabel11 {
 
     #region General Methods
     public void ZoomTimes2() {
-      SendMessage(this.Handle, 1038u, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_TIMES2, 0, 0);
     }
 
     public void ZoomRevert() {
-      SendMessage(this.Handle, 1036u, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_ZOOMREVERT, 0, 0);
     }
 
     public void ZoomReset() {
-      SendMessage(this.Handle, 1037u, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_ZOOMRESET, 0, 0);
     }
 
     public void PrintCurrentPage(bool showPrintOptions) {
-      SendMessage(this.Handle, 1055u, (showPrintOptions) ? 1 : 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_PRINTCURRENTPAGE, (showPrintOptions) ? 1 : 0, 0);
     }
 
     public void PrintAllPages(bool showPrintOptions) {
-      SendMessage(this.Handle, 1056u, (showPrintOptions) ? 1 : 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_PRINTALLPAGES, (showPrintOptions) ? 1 : 0, 0);
     }
 
     public void GotoFirst() {
-      SendMessage(this.Handle, 1044u, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, 0, 0);
     }
 
     public void GotoLast() {
-      int count = SendMessage(this.Handle, 1046u, 0, 0);
-      SendMessage(this.Handle, 1044u, count - 1, 0);
+      int count = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYPAGECOUNT, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, count - 1, 0);
     }
 
     public void GotoNext() {
-      int page = SendMessage(this.Handle, 1045u, 0, 0);
-      SendMessage(this.Handle, 1044u, page + 1, 0);
+      int page = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, page + 1, 0);
     }
 
     public void GotoPrevious() {
-      int page = SendMessage(this.Handle, 1045u, 0, 0);
+      int page = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYCURPAGE, 0, 0);
       if (page > 0)
-        SendMessage(this.Handle, 1044u, page - 1, 0);
+        SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GOTOPAGE, page - 1, 0);
     }
 
     public void SetZoom(Int32 percentage) {
-      SendMessage(this.Handle, 1034u, percentage, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETZOOM, percentage, 0);
     }
 
     public void SetOptionString(string option, string value) {
-      SendMessage(this.Handle, 1064u, option, value);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETOPTIONSTRING, option, value);
     }
 
     public string GetOptionString(string option) {
-      int nSize = SendMessage(this.Handle, 1066u, option, "");
+      int nSize = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYOPTIONSTRINGSIZE, option, "");
       System.Text.StringBuilder value = new System.Text.StringBuilder((nSize * 2) + 1);
-      SendMessage(this.Handle, 1065u, option, value);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_GETOPTIONSTRING, option, value);
       return value.ToString();
     }
     #endregion
@@ -285,14 +285,14 @@ namespace evrilix.ListLabel11 {
     #region Callback
     private int GeneralLlStgsysCallback(Int16 nMsg, IntPtr lParam, Int32 lUserParam) {
       switch (nMsg) {
-        case 1:
+        case (short) LlPreviewerCallbackMessage.LL_PVWN_PAGECHANGED:
           if (this.PageChanged != null) {
             PageChangedEventArgs e = new PageChangedEventArgs();
             e.NewIndex = lParam.ToInt32();
             PageChanged(this, e);
           }
           break;
-        case 8:
+        case (short) LlPreviewerCallbackMessage.LL_PVWN_BUTTONPRESSED:
           if (this.ButtonPress != null) {
             ButtonPressEventArgs e = new ButtonPressEventArgs();
             e.Ignore = false;
@@ -301,37 +301,37 @@ namespace evrilix.ListLabel11 {
             if (e.Ignore) return 1;
           }
           break;
-        case 9:
+        case (short) LlPreviewerCallbackMessage.LL_PVWN_REQBUTTONSTATES:
           switch (lParam.ToInt32()) {
-            case 100:
+            case (int) LlPreviewerToolbarButton.LL_BTN_ZOOMTIMES2:
               return (int)ToolbarButtons.ZoomTimes2 - 1;
-            case 101:
+            case (int) LlPreviewerToolbarButton.LL_BTN_ZOOMREVERT:
               return (int)ToolbarButtons.ZoomRevert - 1;
-            case 102:
+            case (int) LlPreviewerToolbarButton.LL_BTN_GOTOFIRST:
               return (int)ToolbarButtons.GotoFirst - 1;
-            case 103:
+            case (int) LlPreviewerToolbarButton.LL_BTN_GOTOLAST:
               return (int)ToolbarButtons.GotoLast - 1;
-            case 104:
+            case (int) LlPreviewerToolbarButton.LL_BTN_GOTOPREV:
               return (int)ToolbarButtons.GotoPrev - 1;
-            case 105:
+            case (int) LlPreviewerToolbarButton.LL_BTN_GOTONEXT:
               return (int)ToolbarButtons.GotoNext - 1;
-            case 108:
+            case (int) LlPreviewerToolbarButton.LL_BTN_ZOOMRESET:
               return (int)ToolbarButtons.ZoomReset - 1;
-            case 112:
+            case (int) LlPreviewerToolbarButton.LL_BTN_PRINTCURRENTPAGE:
               return (int)ToolbarButtons.PrintCurrentPage - 1;
-            case 113:
+            case (int) LlPreviewerToolbarButton.LL_BTN_PRINTALLPAGES:
               return (int)ToolbarButtons.PrintAllPages - 1;
-            case 114:
+            case (int) LlPreviewerToolbarButton.LL_BTN_EXIT:
               return (int)ToolbarButtons.Exit - 1;
-            case 115:
+            case (int) LlPreviewerToolbarButton.LL_BTN_SENDTO:
               return (int)ToolbarButtons.SendTo - 1;
-            case 116:
+            case (int) LlPreviewerToolbarButton.LL_BTN_SAVEAS:
               return (int)ToolbarButtons.SaveAs - 1;
-            case 117:
+            case (int) LlPreviewerToolbarButton.LL_BTN_PRINTTOFAX:
               return (int)ToolbarButtons.PrintToFax - 1;
-            case 125:
+            case (int) LlPreviewerToolbarButton.LL_BTN_ZOOMCOMBO:
               return (int)ToolbarButtons.ZoomCombo - 1;
-            case 124:
+            case (int) LlPreviewerToolbarButton.LL_BTN_PAGERANGE:
               return (int)ToolbarButtons.PageRange - 1;
           }
           break;
@@ -345,7 +345,7 @@ namespace evrilix.ListLabel11 {
     /// </summary>
     /// <remarks>Call this whenever you change e.g. ToolbarButtons.Print.</remarks>
     public void RefreshToolbar() {
-      SendMessage(this.Handle, 1059u, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_SETBUTTONSTATES, 0, 0);
     }
 
     #region Toolbar Button States
@@ -361,13 +361,13 @@ namespace evrilix.ListLabel11 {
     #region Internal Methods
     public int GetActualButtonState(int buttonID) {
       if (this.ShowToolbar)
-        return SendMessage(this.Handle, 1069u, buttonID, 0);
+        return SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYBUTTONENABLED, buttonID, 0);
       else
-        return -18;
+        return (int)LlError.LL_ERR_PARAMETER;
     }
 
     public Boolean CanClose() {
-      int nRes = SendMessage(this.Handle, 1032u, 0, 0);
+      int nRes = SendMessage(this.Handle, (uint) LlPreviewMessage.LL_PVWM_QUERYCAN_EXIT, 0, 0);
       if (nRes == 1)
         return true;
       else
@@ -375,11 +375,11 @@ namespace evrilix.ListLabel11 {
     }
 
     public void SaveAs() {
-      SendMessage(this.Handle, 1061u, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_TOOLBUTTON_SAVEAS, 0, 0);
     }
 
     public void SendTo() {
-      SendMessage(this.Handle, 1063u, 0, 0);
+      SendMessage(this.Handle, (uint) LlPreviewMessage.LL_TOOLBUTTON_SENDTO, 0, 0);
     }
     #endregion
   }
