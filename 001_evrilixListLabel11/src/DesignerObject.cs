@@ -161,7 +161,7 @@ namespace evrilix.ListLabel11 {
     }
 
     int ILLXObject.GetMinDimensionsSCM(bool bForNew, ref int ptMinSize) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.Show(IntPtr hDC, ref RECT prcPaint, IntPtr hExportProfJob, IntPtr hExportProfList, int nExportVerbosity, int nDestination, bool bSelected) {
@@ -175,7 +175,7 @@ namespace evrilix.ListLabel11 {
     }
 
     int ILLXObject.GetTrueRect(ref RECT prc) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.GetErrorcode() {
@@ -231,23 +231,23 @@ namespace evrilix.ListLabel11 {
     }
 
     int ILLXObject.ClearEditPartInfo() {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.CanEditPart(PointInt ptMouse, IntPtr phMenu) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.EditPart(IntPtr hWnd, PointInt ptMouse, int nMenuID) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.CancelEditPart() {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.OnDragDrop([MarshalAs(UnmanagedType.IUnknown)] object pDataObj, Int32 grfKeyState, Int32 ptmouse, Int32 pdwEffect, Boolean bQuery) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     #endregion
@@ -269,23 +269,23 @@ namespace evrilix.ListLabel11 {
     #region ILLXObject Implementation (WYSIWYG-event stubs)
 
     int ILLXObject.OnObject(IntPtr hDC, PointInt ptMouse) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.InObject(IntPtr hDC, PointInt ptMouse) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.CalcDistanceToFrame(IntPtr hDC, PointInt ptMouse, ref int pnDistance) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.OnMouseMove(IntPtr hDC, PointInt ptMouse, ref IntPtr phCrs) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.OnMouseLButton(IntPtr hDC, PointInt ptMouse, IntPtr hWnd) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     #endregion
@@ -293,11 +293,11 @@ namespace evrilix.ListLabel11 {
     #region ILLXObject Implementation (Advanced)
 
     int ILLXObject.OnDeclareChartRow() {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     int ILLXObject.CanCreateObjectFromType(int nLLType, string sVarName, [MarshalAs(UnmanagedType.LPStruct)] ref RECT prcCreate) {
-      return -2147467263;
+      return unchecked((int)0x80004001);
     }
 
     #endregion

@@ -420,11 +420,11 @@ namespace evrilix.ListLabel11
 		{
 			// This is the OLE Automation day count: whole days since 1899-12-30 plus the time as a
 			// fraction of 86400 seconds. 06:00 adds 0.25 and 18:00 adds 0.75.
-			DateTime beforeDate = new DateTime(1899,12,30,0,0,0);
-			DateTime actDate = new DateTime(myDate.Year,myDate.Month,myDate.Day,0,0,0);
-			TimeSpan spanOne = actDate-beforeDate;
-			TimeSpan spanTwo = myDate - actDate;
-			return spanOne.TotalDays + (spanTwo.TotalSeconds/86400);
+			DateTime oleEpoch = new DateTime(1899,12,30,0,0,0);
+			DateTime dateOnly = new DateTime(myDate.Year,myDate.Month,myDate.Day,0,0,0);
+			TimeSpan days = dateOnly-oleEpoch;
+			TimeSpan timeOfDay = myDate - dateOnly;
+			return days.TotalDays + (timeOfDay.TotalSeconds/86400);
 		}
 
 		//Julian to DateTime converter
@@ -434,8 +434,7 @@ namespace evrilix.ListLabel11
 			// year (4-7). Fractions are rounded by the format. A value with more than eight digits
 			// shifts every part.
 			string cleanDate = myDate.ToString("00000000");
-			DateTime convDate = new DateTime(int.Parse(cleanDate.Substring(4,4)),int.Parse(cleanDate.Substring(2,2)),int.Parse(cleanDate.Substring(0,2)));
-			return convDate;
+			return new DateTime(int.Parse(cleanDate.Substring(4,4)),int.Parse(cleanDate.Substring(2,2)),int.Parse(cleanDate.Substring(0,2)));
 		}
 
 		/// <summary>
@@ -470,7 +469,7 @@ namespace evrilix.ListLabel11
 		/// </summary>
 		private int GetHIWORD(int Value)
 		{
-			return (((int)Value >> 16) & 0xFFFF);
+			return ((Value >> 16) & 0xFFFF);
 		}
 
 		/// <summary>
@@ -478,7 +477,7 @@ namespace evrilix.ListLabel11
 		/// </summary>
 		private int GetLOWORD(int Value)
 		{
-			return ((int)Value) & 0xFFFF;
+			return Value & 0xFFFF;
 		}
 
 		protected bool IsRunningInWebApp()
@@ -541,8 +540,8 @@ namespace evrilix.ListLabel11
 						EditUserObjectEventArgs oEvArgs = new EditUserObjectEventArgs(oUserEdit);
 						if (UserObjectsDialogs.Contains(oEvArgs.Name.ToLower()))
 						{
-							EditUserObjectHandler drawObjectEvent = (EditUserObjectHandler)UserObjectsDialogs[oEvArgs.Name.ToLower()];
-							drawObjectEvent(this, oEvArgs);
+							EditUserObjectHandler editObjectEvent = (EditUserObjectHandler)UserObjectsDialogs[oEvArgs.Name.ToLower()];
+							editObjectEvent(this, oEvArgs);
 						}
 						else
 						{
@@ -708,7 +707,7 @@ namespace evrilix.ListLabel11
 					}
 					break;
 				}
-				// Message 1000 is raised as FailsFilter. Its constant has no name in this class.
+				// Message 1000 is raised as FailsFilter.
 				case 1000:
 				{
 					if (FailsFilter != null)
@@ -1420,7 +1419,7 @@ namespace evrilix.ListLabel11
 			// groups.
 			bool bNeedUpdate = false;
 			bool bResetProjectState = false;
-			double progressPercent = 0;
+			int progressPercent = 0;
 			bool bLastRecord = false;
 			bool bPreview = (printMode == LlPrintMode.Preview);
 			string sProjectFile = "";
@@ -1495,7 +1494,7 @@ namespace evrilix.ListLabel11
             // no table, so no fields are defined for them.
             ChartFields.Clear();
             Variables.Clear();
-			eventArgs = new DefineElementsEventArgs(userData, true, (int)progressPercent, bLastRecord, false);
+			eventArgs = new DefineElementsEventArgs(userData, true, progressPercent, bLastRecord, false);
             if (IsAutoDefineMode)
             {
                 this.OnAutoDefineVariables(eventArgs);
@@ -1508,7 +1507,7 @@ namespace evrilix.ListLabel11
 			if (!doCardPrint)
 			{
 				Fields.Clear();
-				eventArgs = new DefineElementsEventArgs(userData, true, (int)progressPercent, bLastRecord, false);
+				eventArgs = new DefineElementsEventArgs(userData, true, progressPercent, bLastRecord, false);
                 if (IsAutoDefineMode)
                 {
                     this.OnAutoDefineFields(eventArgs);
@@ -1582,7 +1581,7 @@ namespace evrilix.ListLabel11
 				// variables are defined first, then printed Copies times.
 				while (!bLastRecord)
 				{
-					eventArgs = new DefineElementsEventArgs(userData, false, (int)progressPercent, bLastRecord, false);
+					eventArgs = new DefineElementsEventArgs(userData, false, progressPercent, bLastRecord, false);
 					if (IsAutoDefineMode)
 					{
 						this.OnAutoDefineVariables(eventArgs);
@@ -1611,7 +1610,7 @@ namespace evrilix.ListLabel11
 					{
 						progressPercent = 100;
 					}
-					Core.LlPrintSetBoxText(sPrinterInfoText, (int)progressPercent);
+					Core.LlPrintSetBoxText(sPrinterInfoText, progressPercent);
 					int tmpCopies = Copies;
 					while (tmpCopies > 0)
 					{
@@ -1638,7 +1637,7 @@ namespace evrilix.ListLabel11
 					// print with the page it started on.
 					if (!bContinuePrint)
 					{
-						eventArgs = new DefineElementsEventArgs(userData, false, (int)progressPercent, bLastRecord, false);
+						eventArgs = new DefineElementsEventArgs(userData, false, progressPercent, bLastRecord, false);
 						if (IsAutoDefineMode)
 						{
 							this.OnAutoDefineVariables(eventArgs);
@@ -1673,7 +1672,7 @@ namespace evrilix.ListLabel11
 						// instead of moving to the next record.
 						if (!bContinuePrint)
 						{
-							eventArgs = new DefineElementsEventArgs(userData, false, (int)progressPercent, bLastRecord, bResetProjectState);
+							eventArgs = new DefineElementsEventArgs(userData, false, progressPercent, bLastRecord, bResetProjectState);
 							if (IsAutoDefineMode)
 							{
 								this.OnAutoDefineFields(eventArgs);
@@ -1702,7 +1701,7 @@ namespace evrilix.ListLabel11
 						{
 							progressPercent = 100;
 						}
-						Core.LlPrintSetBoxText(sPrinterInfoText, (int)progressPercent);
+						Core.LlPrintSetBoxText(sPrinterInfoText, progressPercent);
 						// A page-end result means the line did not fit and must be printed again
 						// after the next LlPrint.
 						bool exitLoop = Core.LlPrintFields() == LL_RESULT_PAGEEND_MANUALFLUSH;
@@ -1743,7 +1742,7 @@ namespace evrilix.ListLabel11
 									{
 									} while (Core.LlPrintFieldsEnd() == LL_RESULT_PAGEEND_MANUALFLUSH);
 									Core.LlPrintResetProjectState();
-									eventArgs = new DefineElementsEventArgs(userData, false, (int)progressPercent, bLastRecord, false);
+									eventArgs = new DefineElementsEventArgs(userData, false, progressPercent, bLastRecord, false);
                                     if (IsAutoDefineMode)
                                     {
                                         this.OnAutoDefineVariables(eventArgs);
@@ -2328,8 +2327,7 @@ namespace evrilix.ListLabel11
 			get
 			{
 				int left = Core.LlGetOption(LlOption.Preview_RectLeft), top = Core.LlGetOption(LlOption.Preview_RectTop), width = Core.LlGetOption(LlOption.Preview_RectWidth), height = Core.LlGetOption( LlOption.Preview_RectHeight );
-				Rectangle r = new Rectangle(left, top, width, height);
-				return r;
+				return new Rectangle(left, top, width, height);
 			}
 			set
 			{
@@ -2517,21 +2515,21 @@ namespace evrilix.ListLabel11
 				// The root table count divides 100 into equal bands, one per root table. With 4
 				// root tables each band is 25; the third table's row 10 of 40 reports 25*2 +
 				// 25*10/40, rounded, which is 56. Child levels never update the box.
-				int CurrentDivisionCount = Convert.ToInt32(100/Core.LlPrintDbGetRootTableCount());
+				int percentPerRootTable = 100/Core.LlPrintDbGetRootTableCount();
 				int dataSourceCount = view.Count;
-				IEnumerator sortedList = view.GetEnumerator();
-				sortedList.Reset();
+				IEnumerator rowEnumerator = view.GetEnumerator();
+				rowEnumerator.Reset();
 				int i = 0;
-				while (sortedList.MoveNext())
+				while (rowEnumerator.MoveNext())
 				{
-					DataRowView row = (DataRowView)sortedList.Current;
+					DataRowView row = (DataRowView)rowEnumerator.Current;
 					DefineData(row.Row, Level);
 					if (Level == 0)
 					{
 						// Only level 0 drives the progress box. Child views are called with
 						// CurrentTableNo 0, so using their index here would give a negative
 						// offset.
-						int CurrentInfoValue = CurrentDivisionCount*(CurrentTableNo-1)+Convert.ToInt32((((double)i)/((double)dataSourceCount))*CurrentDivisionCount);
+						int CurrentInfoValue = percentPerRootTable*(CurrentTableNo-1)+Convert.ToInt32((((double)i)/((double)dataSourceCount))*percentPerRootTable);
 						Core.LlPrintSetBoxText(sPrintBoxInfo, CurrentInfoValue); 
 					}
 					// The new-line event fires before every LlPrintFields, including each retry
@@ -2883,8 +2881,7 @@ namespace evrilix.ListLabel11
 						}
 						else
 						{
-							DataTable newDataTable = relation.ChildTable;
-							DataView newDataView = m_oDataViewManager.CreateDataView(newDataTable);
+							DataView newDataView = m_oDataViewManager.CreateDataView(relation.ChildTable);
 							if (newDataView.Count > 0)
 							{
 								DefineData(newDataView[0].Row, 1);
@@ -3118,14 +3115,14 @@ namespace evrilix.ListLabel11
 			// rows run out.
 			while (Core.LlPrintGetOption(LlPrintOption.StartPage) <= Core.LlPrintGetOption(LlPrintOption.LastPage))
 			{
-				int currentPercent = 0;
+				int currentTableNo = 0;
 				// A project with no root tables prints only its variable part for each master row.
 				if (Core.LlPrintDbGetRootTableCount() != 0)
 				{
 					DataView newView;
 					// The engine names the current root table and sort order each pass.
 					// PrintDataView returns LL_RESULT_CHILDTABLE_DOWN while more root tables
-					// follow, so the loop walks them in the layout's order. currentPercent counts
+					// follow, so the loop walks them in the layout's order. currentTableNo counts
 					// them for the progress bands.
 					do
 					{
@@ -3163,8 +3160,8 @@ namespace evrilix.ListLabel11
 						{
 							newView.Sort = sSortOrder;
 						}
-						currentPercent ++;
-					} while (this.PrintDataView(newView, sectionLevel, currentPercent, sPrinterInfoText) == LL_RESULT_CHILDTABLE_DOWN);
+						currentTableNo ++;
+					} while (this.PrintDataView(newView, sectionLevel, currentTableNo, sPrinterInfoText) == LL_RESULT_CHILDTABLE_DOWN);
 				}
 				if (!isMasterAsVariables)
 				{
@@ -3341,10 +3338,10 @@ namespace evrilix.ListLabel11
 				string val;
 				// The last file is read per process name under the current user's registry key.
 				string subKey = string.Format(@"Software\evrilix\CMBTLL\{0}", System.Diagnostics.Process.GetCurrentProcess().ProcessName);
-				using (Microsoft.Win32.RegistryKey kx = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKey))
+				using (Microsoft.Win32.RegistryKey lastUsedFilesKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKey))
 				{
 					// No key or no value yet: no file has been loaded.
-					object lastFile = (kx != null) ? kx.GetValue("LastFile") : null;
+					object lastFile = (lastUsedFilesKey != null) ? lastUsedFilesKey.GetValue("LastFile") : null;
 					val = (lastFile != null) ? lastFile.ToString() : null;
 				}
 				return val;
@@ -3436,7 +3433,6 @@ namespace evrilix.ListLabel11
 			try
 			{
 				IsAutoDefineMode = true;
-				LlProject projectTypeEx = projectType;
 				if (AdvancedDataBinding  && (DataSource is DataSet || DataSource is DataViewManager) &&
 					VerifyProjectType(projectType, LlProject.List) && AutoMasterMode != LlAutoMasterMode.None)
 				{
@@ -3449,7 +3445,7 @@ namespace evrilix.ListLabel11
 					InitDataBinding(false);
 					// The dialog title is passed as null here, so AutoDialogTitle does not reach
 					// the box or dialogs on this path.
-					SimplePrint(null, projectTypeEx, projectFile, showFileSelect, printMode, boxType, windowHandle, null, showPrintOptions, tempPath);
+					SimplePrint(null, projectType, projectFile, showFileSelect, printMode, boxType, windowHandle, null, showPrintOptions, tempPath);
 				}
 			}
 			finally
@@ -3614,23 +3610,23 @@ namespace evrilix.ListLabel11
 		/// </summary>
 		private void DefineMasterRow(bool isDesignMode, bool asFields, int progressPercent)
 		{
-			DataRow sampleRow = AdvancedDataBinding ? m_MasterSourceEnumerator.GetCurrentRow(isDesignMode) : null;
-			if (sampleRow != null)
+			DataRow masterRow = AdvancedDataBinding ? m_MasterSourceEnumerator.GetCurrentRow(isDesignMode) : null;
+			if (masterRow != null)
 			{
 				if (asFields && this.AutoProjectType == LlProject.List)
 				{
-					this.Fields.AddFromDataRow(sampleRow, sampleRow.Table.TableName, AutoDefineField);
+					this.Fields.AddFromDataRow(masterRow, masterRow.Table.TableName, AutoDefineField);
 				}
 				else
 				{
-					this.Variables.AddFromDataRow(sampleRow, sampleRow.Table.TableName, AutoDefineVariable);
+					this.Variables.AddFromDataRow(masterRow, masterRow.Table.TableName, AutoDefineVariable);
 				}
 				return;
 			}
 
-			LlDataRecord sampleRecord = (LlDataRecord)m_MasterSourceEnumerator.Current;
-			this.DefineRecord(isDesignMode, asFields, sampleRecord, progressPercent);
-			LlDataSource parentRows = sampleRecord.GetParentRows();
+			LlDataRecord masterRecord = (LlDataRecord)m_MasterSourceEnumerator.Current;
+			this.DefineRecord(isDesignMode, asFields, masterRecord, progressPercent);
+			LlDataSource parentRows = masterRecord.GetParentRows();
 			if ( parentRows != null )
 			{
 				foreach (LlDataRecord record in parentRows)
@@ -3651,32 +3647,32 @@ namespace evrilix.ListLabel11
 			bool isLastBatch = true;
 			if (DetailSource != null)
 			{
-				LlDataSourceEnumerator sampleDetails = (LlDataSourceEnumerator)DetailSource.GetEnumerator();
-				bool keepLooping = sampleDetails.MoveNext();
+				LlDataSourceEnumerator detailEnumerator = (LlDataSourceEnumerator)DetailSource.GetEnumerator();
+				bool keepLooping = detailEnumerator.MoveNext();
 
 				while (keepLooping)
 				{
-					this.DefineRecord(isDesignMode, true, (LlDataRecord)sampleDetails.Current, progressPercent);
-					LlDataRecord currentRecord = (LlDataRecord)sampleDetails.Current;
+					this.DefineRecord(isDesignMode, true, (LlDataRecord)detailEnumerator.Current, progressPercent);
+					LlDataRecord currentRecord = (LlDataRecord)detailEnumerator.Current;
 					LlDataSource childRows = currentRecord.GetChildRows();
 					if (childRows != null && childRows.GetEnumerator().MoveNext())
 						isLastBatch = false;
-					keepLooping = sampleDetails.MoveNext();
+					keepLooping = detailEnumerator.MoveNext();
 				}
 
-				sampleDetails = (LlDataSourceEnumerator)DetailSource.GetEnumerator();
-				keepLooping = sampleDetails.MoveNext();
+				detailEnumerator = (LlDataSourceEnumerator)DetailSource.GetEnumerator();
+				keepLooping = detailEnumerator.MoveNext();
 				while (keepLooping)
 				{
-					LlDataRecord currentRecord = (LlDataRecord)sampleDetails.Current;
+					LlDataRecord currentRecord = (LlDataRecord)detailEnumerator.Current;
 					LlDataSource childRows = currentRecord.GetChildRows();
 					if (childRows != null)
 						RecursivelyDefineDetailRows(isDesignMode, asFields, progressPercent, childRows);
 					// A record is defined again after its children, so its own values are current
 					// when the line is printed, not those of a child.
-					this.DefineRecord(isDesignMode, true, (LlDataRecord)sampleDetails.Current, progressPercent);
+					this.DefineRecord(isDesignMode, true, (LlDataRecord)detailEnumerator.Current, progressPercent);
 
-					keepLooping = sampleDetails.MoveNext();
+					keepLooping = detailEnumerator.MoveNext();
 					if (!isDesignMode)
 					{
 						if (keepLooping)
@@ -3697,8 +3693,8 @@ namespace evrilix.ListLabel11
 
 		private void DefineDetailRows(bool isDesignMode, bool asFields, int progressPercent)
 		{
-			LlDataRecord sampleRecord = (LlDataRecord)m_MasterSourceEnumerator.Current;
-			LlDataSource DetailSource = sampleRecord.GetChildRows();
+			LlDataRecord masterRecord = (LlDataRecord)m_MasterSourceEnumerator.Current;
+			LlDataSource DetailSource = masterRecord.GetChildRows();
 			this.RecursivelyDefineDetailRows(isDesignMode, asFields, progressPercent, DetailSource);
 		}
 
