@@ -61,8 +61,7 @@ namespace OfficeAdapter
 			logMsg.Add("Outlook Adapter - Parameterpruefung.");
 			foreach (string arg in args)
 			{
-				string value = arg;
-				value = value.Trim();
+				string value = arg.Trim();
 				cmd = value;
 				// The key is cut just after the first '=', so "/to=a=b" yields key "/to=" and
 				// value "a=b"; an argument with no '=' or one starting with '=' is matched whole.
