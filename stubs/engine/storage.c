@@ -510,6 +510,14 @@ static stg_handle *get_handle(int h)
 	return stg_table[h - 1];
 }
 
+/* Number of jobs the handle shows: one-job translation shows all jobs as one. */
+static int view_jobs(const stg_handle *s)
+{
+	if (s->onejob)
+		return s->doc->njobs > 0 ? 1 : 0;
+	return s->doc->njobs;
+}
+
 /* Number of pages the handle shows: the current job's, or all with one-job translation. */
 static int view_pages(const stg_handle *s)
 {
@@ -744,12 +752,7 @@ int LlStgsysGetJobCount(int hStg)
 	stg_handle *s;
 	int rc;
 	s = stg_enter(hStg);
-	if (!s)
-		rc = LLSTG_ERR_BADHANDLE;
-	else if (s->onejob)
-		rc = s->doc->njobs > 0 ? 1 : 0;
-	else
-		rc = s->doc->njobs;
+	rc = s ? view_jobs(s) : LLSTG_ERR_BADHANDLE;
 	return stg_leave(s, rc);
 }
 
@@ -760,7 +763,7 @@ int LlStgsysSetJob(int hStg, int nJob)
 	s = stg_enter(hStg);
 	if (!s)
 		rc = LLSTG_ERR_BADHANDLE;
-	else if (nJob < 1 || nJob > (s->onejob ? (s->doc->njobs > 0) : s->doc->njobs))
+	else if (nJob < 1 || nJob > view_jobs(s))
 		rc = LLSTG_ERR_BADJOB;
 	else
 	{
